@@ -1,0 +1,11 @@
+using System;
+
+namespace WelroNia.Core.Signals.Error
+{
+	public class CaptureVideoFailed : ExceptionBasedError
+	{
+		public CaptureVideoFailed(Exception exception) : base(exception)
+		{
+		}
+	}
+}
