@@ -32,9 +32,9 @@ namespace Mobile.Signaling
             foreach (var obj in listenerObjects)
             {
                 // A Type instance is reflected on itself, yet still passed as the invocation
-                // target.
+                // target, which static methods ignore.
                 var type = obj is Type ? obj as Type : obj.GetType();
-                var methods = type.GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                var methods = type.GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static);
 
                 foreach (var methodInfo in methods)
                 {
@@ -78,18 +78,18 @@ namespace Mobile.Signaling
         public void RegisterListener<TSignal>(
             object instance, 
             Action<TSignal> handler,
-            ExecutionStage stage, 
+            ExecutionStage stage = ExecutionStage.BeforeSignal,
             bool? isSync = null)
         {
             // Null isSync leaves the choice to the stage default.
             var attr = isSync.HasValue
                 ? new SignalListenerAttribute(stage, isSync.Value)
                 : new SignalListenerAttribute(stage);
-            // Only the MethodInfo is kept, so instance must be the delegate's target; closures
-            // would need their closure object.
+            // Only the MethodInfo is kept, so it is invoked on the delegate's own target (a lambda's
+            // closure object) when it has one.
             var info = handler.Method;
 
-            AddToMap(typeof(TSignal), stage, CreateSignalListener(attr, info, instance));
+            AddToMap(typeof(TSignal), stage, CreateSignalListener(attr, info, handler.Target ?? instance));
         }
 
         private static SignalListenerHandler CreateSignalListener(SignalListenerAttribute attr, MethodInfo info, object targetObject)

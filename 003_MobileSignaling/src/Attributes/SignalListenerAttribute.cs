@@ -19,9 +19,9 @@ namespace Mobile.Signaling.Attributes
 
         /// <summary>
         /// When no sync flag is given, it defaults from the stage: BeforeSignal, OnSuccess and
-        /// OnFail run on the UI thread.
+        /// OnFail run on the UI thread. With no stage, the listener runs at OnSuccess.
         /// </summary>
-        public SignalListenerAttribute(ExecutionStage executionStage, Type[] signalTypes = null) : this(executionStage, executionStage.IsSyncByDefault(), signalTypes)
+        public SignalListenerAttribute(ExecutionStage executionStage = ExecutionStage.OnSuccess, Type[] signalTypes = null) : this(executionStage, executionStage.IsSyncByDefault(), signalTypes)
         {
         }
 
