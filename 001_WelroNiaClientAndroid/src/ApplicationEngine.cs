@@ -92,15 +92,15 @@ namespace WelroNia.Client.Android
 			// These run after all other listeners so they see the exception left on the signal.
 			// File content errors show the upload error text. The other handlers only close the
 			// progress dialog.
-			SignalDispatcher.RegisterListener(this, (RequestFileContent x) => ServerError(x, true, ActivityContext.Resources.GetString(Resource.String.FileUploadErrorMessage)), ExecutionStage.AfterAllListeners);
-			SignalDispatcher.RegisterListener(this, (CreateFolder x) => ServerError(x, false), ExecutionStage.AfterAllListeners, true);
-			SignalDispatcher.RegisterListener(this, (ShareRemove x) => ServerError(x, false), ExecutionStage.AfterAllListeners, true);
-			SignalDispatcher.RegisterListener(this, (ShareAdd x) => ServerError(x, false), ExecutionStage.AfterAllListeners, true);
-			SignalDispatcher.RegisterListener(this, (SendEntry x) => ServerError(x, false), ExecutionStage.AfterAllListeners, true);
+			SignalDispatcher.RegisterListener(this, (RequestFileContent x) => ServerError(x, true, ActivityContext.Resources.GetString(Resource.String.FileUploadErrorMessage)), ExecutionStage.OnFail);
+			SignalDispatcher.RegisterListener(this, (CreateFolder x) => ServerError(x, false), ExecutionStage.OnFail, true);
+			SignalDispatcher.RegisterListener(this, (ShareRemove x) => ServerError(x, false), ExecutionStage.OnFail, true);
+			SignalDispatcher.RegisterListener(this, (ShareAdd x) => ServerError(x, false), ExecutionStage.OnFail, true);
+			SignalDispatcher.RegisterListener(this, (SendEntry x) => ServerError(x, false), ExecutionStage.OnFail, true);
 			// Local failures are shown before other listeners run, using the message carried by
 			// the error signal.
-			SignalDispatcher.RegisterListener<CaptureVideoFailed>(this, LocalError, ExecutionStage.BeforeAllListeners);
-			SignalDispatcher.RegisterListener<RenameLocalEntryFailed>(this, LocalError, ExecutionStage.BeforeAllListeners);
+			SignalDispatcher.RegisterListener<CaptureVideoFailed>(this, LocalError, ExecutionStage.OnSignal);
+			SignalDispatcher.RegisterListener<RenameLocalEntryFailed>(this, LocalError, ExecutionStage.OnSignal);
 
 			// Must run before SecurityManager is created, because SecurityManager is built from
 			// the dispatcher with the listeners already registered.
@@ -159,7 +159,7 @@ namespace WelroNia.Client.Android
 		/// Fills the domain list before the views render it. It also starts the photo upload
 		/// service whenever at least one domain has photo uploading enabled.
 		/// </summary>
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		private void OnShowDomains(ShowDomains signal)
 		{
 			signal.Domains = SecureStorage.ReadDomains();
@@ -185,7 +185,7 @@ namespace WelroNia.Client.Android
 		/// Runs after every RegisterDomain listener. The message is shown every time a
 		/// RegisterDomain signal is handled, not only when registration failed.
 		/// </summary>
-		[SignalListener(ExecutionStage.AfterAllListeners)]
+		[SignalListener(ExecutionStage.OnFail)]
 		static void DomainRegistrationErrorListener(RegisterDomain signal)
 		{
 			var message = (ActivityContext).Resources.GetString(Resource.String.DomainRegistrationError);
@@ -511,29 +511,29 @@ namespace WelroNia.Client.Android
 			SignalDispatcher.RegisterListener<CancelTransfer>(this, x => StartLongOperation());
 
 			//End long operation dialog
-			SignalDispatcher.RegisterListener<ShowDomains>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
-			SignalDispatcher.RegisterListener<RegisterDomain>(this, x => EndLongOperation(), ExecutionStage.AfterAllListeners);
-			SignalDispatcher.RegisterListener<CancelTransfer>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
+			SignalDispatcher.RegisterListener<ShowDomains>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
+			SignalDispatcher.RegisterListener<RegisterDomain>(this, x => EndLongOperation(), ExecutionStage.OnFail);
+			SignalDispatcher.RegisterListener<CancelTransfer>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
 
 
-			SignalDispatcher.RegisterListener<ShowFile>(this, x => EndLongOperation(), ExecutionStage.BeforeListeners);
-			SignalDispatcher.RegisterListener<RequestLocalFolderContent>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
-			SignalDispatcher.RegisterListener<ShowFolderContent>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
+			SignalDispatcher.RegisterListener<ShowFile>(this, x => EndLongOperation(), ExecutionStage.BeforeSignal);
+			SignalDispatcher.RegisterListener<RequestLocalFolderContent>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
+			SignalDispatcher.RegisterListener<ShowFolderContent>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
 
-		    SignalDispatcher.RegisterListener<UploadingComplete>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
+		    SignalDispatcher.RegisterListener<UploadingComplete>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
 
-            SignalDispatcher.RegisterListener<EntryCollectionChanged>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
-			SignalDispatcher.RegisterListener<ShareEntry>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
-			SignalDispatcher.RegisterListener<ShareAdd>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
-			SignalDispatcher.RegisterListener<ShareRemove>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
+            SignalDispatcher.RegisterListener<EntryCollectionChanged>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
+			SignalDispatcher.RegisterListener<ShareEntry>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
+			SignalDispatcher.RegisterListener<ShareAdd>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
+			SignalDispatcher.RegisterListener<ShareRemove>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
 
-			SignalDispatcher.RegisterListener<EntryVersionAwareSignal>(this, x => EndLongOperation(), ExecutionStage.AfterAllListeners);
+			SignalDispatcher.RegisterListener<EntryVersionAwareSignal>(this, x => EndLongOperation(), ExecutionStage.OnFail);
 
-			SignalDispatcher.RegisterListener<SendEntry>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
-            SignalDispatcher.RegisterListener<CreateFolder>(this, x => EndLongOperation(), ExecutionStage.PostSignal);
+			SignalDispatcher.RegisterListener<SendEntry>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
+            SignalDispatcher.RegisterListener<CreateFolder>(this, x => EndLongOperation(), ExecutionStage.Finalizer);
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RegisterDomainListener(WelroNia.Core.Signals.RegisterDomain signal)
 		{
 			// Domains are stored by host only. Any scheme, port or path the user typed is dropped.
@@ -581,7 +581,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void OnEditDomainDetails(EditDomainDetails signal)
 		{
 			// Credentials are loaded only for an existing domain. A new domain has an empty id and
@@ -600,7 +600,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RequestFolderContentListener(WelroNia.Core.Signals.RequestFolderContent signal)
 		{
 			var server = GetServer(signal.Domain);
@@ -610,7 +610,7 @@ namespace WelroNia.Client.Android
 			SignalDispatcher.SendSignal(folderContent);
 		}
 
-		[SignalListener(ExecutionStage.BeforeListeners)]
+		[SignalListener(ExecutionStage.BeforeSignal)]
 		void ShowFileListener(ShowFile signal)
 		{
 			try
@@ -623,7 +623,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void ApplicationLockedListener(ApplicationLocked signal)
 		{
 			StopPhotoUploadAgentService();
@@ -638,7 +638,7 @@ namespace WelroNia.Client.Android
 			SignalDispatcher.SendSignal(downloadProgress);
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void OnRequestFileContent(RequestFileContent signal)
 		{
 			var server = GetServer(signal.Domain);
@@ -704,7 +704,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RemoveDomainListener(RemoveDomain signal)
 		{
 			SecureStorage.RemoveDomain(signal.Domain);
@@ -713,7 +713,7 @@ namespace WelroNia.Client.Android
 			SignalDispatcher.SendSignal(showDomains);
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RenameEntryListener(RenameEntry signal)
 		{
 			// An unchanged name skips the server call but still reports a change, so the long
@@ -741,7 +741,7 @@ namespace WelroNia.Client.Android
 		}
 
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RemoveLocalEntryListener(RemoveLocalEntry signal)
 		{
 			if (signal.IsFolder)
@@ -756,7 +756,7 @@ namespace WelroNia.Client.Android
 			SignalDispatcher.SendSignal(new RequestLocalFolderContent(signal.RelativePath));
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RenameLocalEntryListener(RenameLocalEntry signal)
 		{
 			try
@@ -778,7 +778,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RequestLocalFolderContentListener(RequestLocalFolderContent signal)
 		{
 			var relativePath = signal.RelativePath;
@@ -787,7 +787,7 @@ namespace WelroNia.Client.Android
 			SignalDispatcher.SendSignal(result);
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RemoveEntryListener(RemoveEntry signal)
 		{
 			var removeSuccessfull = GetServer(signal.Domain).RemoveEntry(signal.FileName, signal.RelativePath);
@@ -804,7 +804,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void OnSendEntry(SendEntry signal)
 		{
 			var server = GetServer(signal.Domain);
@@ -812,7 +812,7 @@ namespace WelroNia.Client.Android
 			            signal.Domain, signal.RelativePath, signal.FileName);
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void OnShareAdd(ShareAdd signal)
 		{
 			var server = GetServer(signal.Domain);
@@ -821,7 +821,7 @@ namespace WelroNia.Client.Android
 			signal.Sharing = sharingInfo;
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void OnShareRemove(ShareRemove signal)
 		{
 			var server = GetServer(signal.Domain);
@@ -829,7 +829,7 @@ namespace WelroNia.Client.Android
 			signal.Sharing = sharingInfo;
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RestoreVersionListener(RestoreVersion signal)
 		{
 			var versions = GetServer(signal.Domain).RestoreVersion(signal.Domain, signal.RelativePath, signal.FileName, signal.Version);
@@ -840,7 +840,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void RemoveVersionListener(RemoveVersion signal)
 		{
 			var versions = GetServer(signal.Domain).RemoveVersion(signal.Domain, signal.RelativePath, signal.FileName, signal.Version);
@@ -850,7 +850,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void OnCreateFolder(CreateFolder signal)
 		{
 			var server = GetServer(signal.Domain);
@@ -870,7 +870,7 @@ namespace WelroNia.Client.Android
 			SignalDispatcher.SendSignal(downloadProgress);
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		void UploadFileListener(UploadFile signal)
 		{
 			var server = GetServer(signal.Domain);
@@ -881,7 +881,7 @@ namespace WelroNia.Client.Android
 		/// Runs after all listeners have finished, so the stream the caller handed over is disposed
 		/// even when the upload threw.
 		/// </summary>
-		[SignalListener(ExecutionStage.PostSignal)]
+		[SignalListener(ExecutionStage.Finalizer)]
 		void UploadFileFinalizer(UploadFile signal)
 		{
 			if (signal.FileStream != null)
@@ -890,7 +890,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.BeforeAllListeners)]
+		[SignalListener(ExecutionStage.OnSignal)]
 		internal void OnCancelTransfer(CancelTransfer signal)
 		{
 			// Must be set before CancelDownload, because the aborted transfer's catch block reads

@@ -11,7 +11,6 @@ using Android.Widget;
 using Android.Util;
 
 using Mobile.Signaling.Attributes;
-using Mobile.Signaling.Abstraction.Dispatch.Signals;
 using WelroNia.Client.Android.ViewModels;
 using WelroNia.Core.Signals;
 using WelroNia.Core.Android.Signals;

@@ -12,7 +12,6 @@ namespace WelroNia.Client.Android
     using Mobile.Signaling;
     using Mobile.Signaling.Attributes;
     using WelroNia.Core;
-    using WelroNia.Core.Android.Interfaces;
     using WelroNia.Core.Android.Signals;
     using WelroNia.Core.Signals;
     using WelroNia.Core.Signals.Local;
@@ -65,7 +64,7 @@ namespace WelroNia.Client.Android
             ActivityContext.StartActivity(typeof(DomainListActivity));            
         }
 
-        [SignalListener(ExecutionStage.OnError)]
+        [SignalListener(ExecutionStage.OnFail, false)]
         private static void OnRequestFolderContentFailed(RequestFolderContent signal)
         {
             ApplicationEngine.EndLongOperation();

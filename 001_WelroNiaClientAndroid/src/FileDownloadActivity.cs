@@ -33,21 +33,21 @@ namespace WelroNia.Client.Android
             progressBarDownloading.Progress = signal.Progress;
         }
 
-        [SignalListener(ExecutionStage.OnError)]
+        [SignalListener(ExecutionStage.OnFail)]
         private static void ShowFileFailedListener(ShowFile signal)
         {
             BaseActivity.ShowMessage(BaseActivity.ActivityContext, "Error", "Error during download", null);
             GoBack();
         }
 
-        [SignalListener(ExecutionStage.BeforeOperationStart)]
+        [SignalListener(ExecutionStage.BeforeSignal)]
         private static void BeforeFileDownload(RequestFileContent signal)
         {
             RequestFileContentSignal = signal;
             BaseActivity.ActivityContext.StartActivity(typeof(FileDownloadActivity));
         }
 
-        [SignalListener(ExecutionStage.OnError)]
+        [SignalListener(ExecutionStage.OnFail)]
         private static void FileDownloadFailedListener(RequestFileContent signal)
         {
             // The failure is routed through back handling, which returns to the parent folder when
@@ -55,7 +55,7 @@ namespace WelroNia.Client.Android
             BaseActivity.ActivityContext.OnBackPressed();
         }
 
-        [SignalListener(ExecutionStage.OnError)]
+        [SignalListener(ExecutionStage.OnFail)]
         private static void DownloadProgressFailedListener(DownloadProgress signal)
         {
             GoBack();

@@ -3,7 +3,6 @@ using System.IO;
 
 using Mobile.Signaling;
 using Mobile.Signaling.Attributes;
-using Mobile.Signaling.Abstraction.Dispatch.Signals;
 
 using Android.App;
 using Android.Widget;
@@ -112,7 +111,7 @@ namespace WelroNia.Client.Android
     /// Runs before the upload starts so the progress screen opens and records the signal in time
     /// for progress updates.
     /// </summary>
-    [SignalListener(ExecutionStage.Before)]
+    [SignalListener(ExecutionStage.BeforeSignal)]
     private static void BeforeUploadFile(Core.Signals.UploadFile signal)
     {
       _UploadFileSignal = signal;
@@ -122,7 +121,7 @@ namespace WelroNia.Client.Android
     /// <summary>
     /// Closes the source stream and reloads the target folder after a successful upload.
     /// </summary>
-    [SignalListener(ExecutionStage.After)]
+    [SignalListener(ExecutionStage.OnSuccess)]
     private static void OnUploadSuccess(Core.Signals.UploadFile signal)
     {
       if (_UploadFileSignal != null)
@@ -136,7 +135,7 @@ namespace WelroNia.Client.Android
     /// <summary>
     /// Reopens the progress screen if another activity came to the front while the upload runs.
     /// </summary>
-    [SignalListener(ExecutionStage.After)]
+    [SignalListener(ExecutionStage.OnSuccess)]
     private static void UploadProgressListener(Core.Signals.UploadProgress signal)
     {
       if (_UploadFileSignal != null)
@@ -157,7 +156,7 @@ namespace WelroNia.Client.Android
     /// <summary>
     /// On failure the stream is closed and the folder reloaded just as on success.
     /// </summary>
-    [SignalListener(ExecutionStage.Failed)]
+    [SignalListener(ExecutionStage.OnFail)]
     private static void UploadFileFailedListener(Core.Signals.UploadFile signal)
     {
       if (_UploadFileSignal != null)

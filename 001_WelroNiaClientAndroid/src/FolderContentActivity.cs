@@ -51,7 +51,7 @@ namespace WelroNia.Client.Android
 		/// </summary>
 		private static ShowFolderContent ShowFolderContentSignal { get; set; }
 
-		[SignalListener(ExecutionStage.UIThread)]
+		[SignalListener(ExecutionStage.OnSuccess)]
 		private static void OnShowFolderContent(ShowFolderContent signal)
 		{
 			// Store the signal before binding or starting the activity, because both read it from
@@ -77,7 +77,7 @@ namespace WelroNia.Client.Android
 			}
 		}
 
-		[SignalListener(ExecutionStage.UIThread)]
+		[SignalListener(ExecutionStage.OnSuccess)]
 		private static void EntriesChangedListener(EntryCollectionChanged signal)
 		{
 			if (ShowFolderContentSignal != null)
@@ -405,7 +405,7 @@ namespace WelroNia.Client.Android
 				{
 					case SelectFileCode:
 						var uri = data.Data;
-						path = ContentUriHelper.GetPath(this, uri);
+						path = LocalFolderContentActivity.GetPath(this, uri);
 						fileName = System.IO.Path.GetFileName(path);
 						break;
 					case TakePhotoCode:
@@ -506,7 +506,7 @@ namespace WelroNia.Client.Android
 		/// </summary>
 		private string GetLocalVideoPathFromUri(global::Android.Net.Uri contentUri)
 		{
-			var path = FileSystem.GetPathFromUri(this, contentUri);
+			var path = LocalFolderContentActivity.GetPath(this, contentUri);
 			var fileName = System.IO.Path.GetFileName(path);
 
 			var videoFolder = Engine.GetVideoFolderFullPath();

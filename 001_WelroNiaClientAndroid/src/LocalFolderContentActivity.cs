@@ -11,7 +11,6 @@ using Android.Widget;
 using Android.OS;
 
 using Mobile.Signaling.Attributes;
-using Mobile.Signaling.Abstraction.Dispatch.Signals;
 
 using WelroNia.Core.Signals;
 using WelroNia.Core.Signals.Local;

@@ -5,10 +5,9 @@ using Android.Content.PM;
 using Android.Views;
 using Android.Widget;
 using WelroNia.Client.Android.Services;
-using WelroNia.Core.Interfaces;
 using WelroNia.Core.Signals;
+using Mobile.Signaling;
 using Mobile.Signaling.Attributes;
-using Mobile.Signaling.CrossCutting;
 
 namespace WelroNia.Client.Android
 {
@@ -29,7 +28,7 @@ namespace WelroNia.Client.Android
         private static bool _isSyncAllowed = true;
         private static Action dl;
 
-        [SignalListener(ExecutionStage.AfterEvent)]
+        [SignalListener(ExecutionStage.OnSuccess)]
         private static void ShowMessage(UploadingComplete signal)
         {
             // Both fields being non-null means progress was announced and this screen has been
@@ -48,7 +47,7 @@ namespace WelroNia.Client.Android
         /// Runs before the event so the stored signal is in place when the view is refreshed or the
         /// activity is started.
         /// </summary>
-        [SignalListener(ExecutionStage.BeforeEvent)]
+        [SignalListener(ExecutionStage.BeforeSignal)]
         private static void ShowProgress(ShowPhotoUploadingProgress signal)
         {
             ShowPhotoUploadingProgressSignal = signal;
@@ -72,7 +71,7 @@ namespace WelroNia.Client.Android
             }
         }
 
-        [SignalListener(ExecutionStage.AfterEvent)]
+        [SignalListener(ExecutionStage.OnSuccess)]
         private static void UploadProgressListener(UploadProgress signal)
         {
             if (ShowPhotoUploadingProgressSignal != null && progressBarUploading != null)
@@ -81,7 +80,7 @@ namespace WelroNia.Client.Android
             }
         }
 
-        [SignalListener(ExecutionStage.BeforeEvent)]
+        [SignalListener(ExecutionStage.BeforeSignal)]
         private static void WifiUnavailableListener(WifiUnavailable signal)
         {
             // Stays false until GoBack resets it, so the warning persists across later progress
@@ -95,7 +94,7 @@ namespace WelroNia.Client.Android
         /// Catcher stage: a failed UploadFile leaves the screen, but only while uploading is being
         /// shown.
         /// </summary>
-        [SignalListener(ExecutionStage.Catcher)]
+        [SignalListener(ExecutionStage.OnFail)]
         private static void UploadFileFailedListener(UploadFile signal)
         {
             if (ShowPhotoUploadingProgressSignal != null && progressBarUploading != null)

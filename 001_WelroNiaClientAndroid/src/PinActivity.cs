@@ -9,8 +9,8 @@ using Android.Views;
 using Android.Widget;
 using WelroNia.Client.Android;
 using WelroNia.Core.Signals;
+using Mobile.Signaling;
 using Mobile.Signaling.Attributes;
-using Mobile.Signaling.CrossCutting;
 
 namespace WelroNia.Client.Android
 {
@@ -35,7 +35,7 @@ namespace WelroNia.Client.Android
         private static PinCodeRequired PinCodeRequiredSignal;
         private static bool _PinForced;
 
-        [SignalListener(ExecutionStage.OnEvent)]
+        [SignalListener(ExecutionStage.OnSignal)]
         private static void PinCodeRequiredListener(PinCodeRequired signal)
         {
             PinCodeRequiredSignal = signal;
@@ -55,7 +55,7 @@ namespace WelroNia.Client.Android
             }
         }
 
-        [SignalListener(ExecutionStage.AfterEvent)]
+        [SignalListener(ExecutionStage.OnSuccess)]
         private static void PinForcedListener(PinForced signal)
         {
             _PinForced = true;

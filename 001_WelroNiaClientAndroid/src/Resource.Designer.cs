@@ -344,6 +344,9 @@ namespace WelroNia.Client.Android
 			// aapt resource value: 0x7f020055
 			public const int Tiles_IconicTileSmall = 2130837589;
 			
+			// aapt resource value: 0x7f020056
+			public const int icon = 2130837590;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -657,6 +660,204 @@ namespace WelroNia.Client.Android
 			// aapt resource value: 0x7f09005f
 			public const int upload_file_button = 2131296351;
 			
+			// aapt resource value: 0x7f090064
+			public const int action_add_file = 2131296356;
+			
+			// aapt resource value: 0x7f090065
+			public const int action_add_folder = 2131296357;
+			
+			// aapt resource value: 0x7f090066
+			public const int action_add_photo = 2131296358;
+			
+			// aapt resource value: 0x7f090067
+			public const int action_add_video = 2131296359;
+			
+			// aapt resource value: 0x7f090068
+			public const int action_connections = 2131296360;
+			
+			// aapt resource value: 0x7f090069
+			public const int action_more = 2131296361;
+			
+			// aapt resource value: 0x7f09006a
+			public const int action_refresh = 2131296362;
+			
+			// aapt resource value: 0x7f09006b
+			public const int action_show_local_storage = 2131296363;
+			
+			// aapt resource value: 0x7f09006c
+			public const int AddUserButton = 2131296364;
+			
+			// aapt resource value: 0x7f09006d
+			public const int BrowseContactsButton = 2131296365;
+			
+			// aapt resource value: 0x7f09006e
+			public const int btn_photo_uploading_cancel = 2131296366;
+			
+			// aapt resource value: 0x7f09006f
+			public const int btnAdd = 2131296367;
+			
+			// aapt resource value: 0x7f090070
+			public const int btnCancelRename = 2131296368;
+			
+			// aapt resource value: 0x7f090071
+			public const int CancelButton = 2131296369;
+			
+			// aapt resource value: 0x7f090072
+			public const int CbSendNotification = 2131296370;
+			
+			// aapt resource value: 0x7f090073
+			public const int CbUseWifiOnlyToUploadPictures = 2131296371;
+			
+			// aapt resource value: 0x7f090074
+			public const int confirmPin = 2131296372;
+			
+			// aapt resource value: 0x7f090075
+			public const int ct_main_bar_title = 2131296373;
+			
+			// aapt resource value: 0x7f090076
+			public const int currentPath = 2131296374;
+			
+			// aapt resource value: 0x7f090077
+			public const int domainList = 2131296375;
+			
+			// aapt resource value: 0x7f090078
+			public const int downloadButtonOk = 2131296376;
+			
+			// aapt resource value: 0x7f090079
+			public const int downloadFileTitle = 2131296377;
+			
+			// aapt resource value: 0x7f09007a
+			public const int downloadProgressBar = 2131296378;
+			
+			// aapt resource value: 0x7f09007b
+			public const int EdtShareUser = 2131296379;
+			
+			// aapt resource value: 0x7f09007c
+			public const int enterPin = 2131296380;
+			
+			// aapt resource value: 0x7f09007d
+			public const int entriesListView = 2131296381;
+			
+			// aapt resource value: 0x7f09007e
+			public const int FolderContentListItem_Date = 2131296382;
+			
+			// aapt resource value: 0x7f09007f
+			public const int FolderContentListItem_Icon = 2131296383;
+			
+			// aapt resource value: 0x7f090080
+			public const int FolderContentListItem_Info = 2131296384;
+			
+			// aapt resource value: 0x7f090081
+			public const int FolderContentListItem_Name = 2131296385;
+			
+			// aapt resource value: 0x7f090082
+			public const int FolderContentListItem_Size = 2131296386;
+			
+			// aapt resource value: 0x7f090083
+			public const int FolderContentListItem_Type = 2131296387;
+			
+			// aapt resource value: 0x7f090084
+			public const int folderName = 2131296388;
+			
+			// aapt resource value: 0x7f090085
+			public const int LlUploadingDomains = 2131296389;
+			
+			// aapt resource value: 0x7f090086
+			public const int lvFolders = 2131296390;
+			
+			// aapt resource value: 0x7f090087
+			public const int menu_item_about = 2131296391;
+			
+			// aapt resource value: 0x7f090088
+			public const int menu_item_add = 2131296392;
+			
+			// aapt resource value: 0x7f090089
+			public const int menu_item_settings = 2131296393;
+			
+			// aapt resource value: 0x7f09008a
+			public const int photo_uploading_progress_bar = 2131296394;
+			
+			// aapt resource value: 0x7f09008b
+			public const int SaveButton = 2131296395;
+			
+			// aapt resource value: 0x7f09008c
+			public const int SendButton = 2131296396;
+			
+			// aapt resource value: 0x7f09008d
+			public const int SendPeriodsSpinner = 2131296397;
+			
+			// aapt resource value: 0x7f09008e
+			public const int SharingInfosList = 2131296398;
+			
+			// aapt resource value: 0x7f09008f
+			public const int SI_Date = 2131296399;
+			
+			// aapt resource value: 0x7f090090
+			public const int SI_Name = 2131296400;
+			
+			// aapt resource value: 0x7f090091
+			public const int tvAboutAppVersion = 2131296401;
+			
+			// aapt resource value: 0x7f090092
+			public const int tvDomainName = 2131296402;
+			
+			// aapt resource value: 0x7f090093
+			public const int tvDomainTitle = 2131296403;
+			
+			// aapt resource value: 0x7f090094
+			public const int tvw_photo_automated_backup = 2131296404;
+			
+			// aapt resource value: 0x7f090095
+			public const int tvw_photo_uploading = 2131296405;
+			
+			// aapt resource value: 0x7f090096
+			public const int tvw_photo_uploading_phone_folder = 2131296406;
+			
+			// aapt resource value: 0x7f090097
+			public const int tvw_photo_uploading_phone_folder_value = 2131296407;
+			
+			// aapt resource value: 0x7f090098
+			public const int tvw_photo_uploading_photo_name = 2131296408;
+			
+			// aapt resource value: 0x7f090099
+			public const int tvw_photo_uploading_warning = 2131296409;
+			
+			// aapt resource value: 0x7f09009a
+			public const int TvwEmpty = 2131296410;
+			
+			// aapt resource value: 0x7f09009b
+			public const int TvwError = 2131296411;
+			
+			// aapt resource value: 0x7f09009c
+			public const int TvwFileName = 2131296412;
+			
+			// aapt resource value: 0x7f09009d
+			public const int TvwHeader = 2131296413;
+			
+			// aapt resource value: 0x7f09009e
+			public const int txtDomain = 2131296414;
+			
+			// aapt resource value: 0x7f09009f
+			public const int txtFileName = 2131296415;
+			
+			// aapt resource value: 0x7f0900a0
+			public const int txtPassword = 2131296416;
+			
+			// aapt resource value: 0x7f0900a1
+			public const int txtRelativePath = 2131296417;
+			
+			// aapt resource value: 0x7f0900a2
+			public const int TxtSendMessage = 2131296418;
+			
+			// aapt resource value: 0x7f0900a3
+			public const int txtTitle = 2131296419;
+			
+			// aapt resource value: 0x7f0900a4
+			public const int txtUserName = 2131296420;
+			
+			// aapt resource value: 0x7f0900a5
+			public const int txtWarn = 2131296421;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -766,6 +967,63 @@ namespace WelroNia.Client.Android
 			// aapt resource value: 0x7f03001f
 			public const int VersionsView = 2130903071;
 			
+			// aapt resource value: 0x7f030020
+			public const int AboutAppLayout = 2130903072;
+			
+			// aapt resource value: 0x7f030021
+			public const int CustomTitleBarLayout = 2130903073;
+			
+			// aapt resource value: 0x7f030022
+			public const int domain_edit = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int DomainCheckListItem = 2130903075;
+			
+			// aapt resource value: 0x7f030024
+			public const int EditBoxDialog = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int file_upload = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int FileDownloadDialog = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int folder_content = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int FolderContentListItem = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int FolderView = 2130903081;
+			
+			// aapt resource value: 0x7f03002a
+			public const int Main = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int PhotoUploadingActivity = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int PinActivity = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int SendEntry = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int ShareItemWindow = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int SharingInfo = 2130903087;
+			
+			// aapt resource value: 0x7f030030
+			public const int SharingInfoListItem = 2130903088;
+			
+			// aapt resource value: 0x7f030031
+			public const int UploadingSettings = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int VersionListItem = 2130903090;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -784,6 +1042,12 @@ namespace WelroNia.Client.Android
 			
 			// aapt resource value: 0x7f080001
 			public const int FolderContentMenu = 2131230721;
+			
+			// aapt resource value: 0x7f080002
+			public const int options_menu_domain_list = 2131230722;
+			
+			// aapt resource value: 0x7f080003
+			public const int options_menu_folder_content = 2131230723;
 			
 			static Menu()
 			{
@@ -1506,6 +1770,174 @@ namespace WelroNia.Client.Android
 			// aapt resource value: 0x7f0400e3
 			public const int share_file_invalid_email_label = 2130968803;
 			
+			// aapt resource value: 0x7f0400ec
+			public const int about_application = 2130968812;
+			
+			// aapt resource value: 0x7f0400ed
+			public const int action_cancel = 2130968813;
+			
+			// aapt resource value: 0x7f0400ee
+			public const int action_Download = 2130968814;
+			
+			// aapt resource value: 0x7f0400ef
+			public const int action_Ok = 2130968815;
+			
+			// aapt resource value: 0x7f0400f0
+			public const int action_Remove = 2130968816;
+			
+			// aapt resource value: 0x7f0400f1
+			public const int action_Rename = 2130968817;
+			
+			// aapt resource value: 0x7f0400f2
+			public const int action_Send = 2130968818;
+			
+			// aapt resource value: 0x7f0400f3
+			public const int action_Share = 2130968819;
+			
+			// aapt resource value: 0x7f0400f4
+			public const int action_Versions = 2130968820;
+			
+			// aapt resource value: 0x7f0400f5
+			public const int action_View = 2130968821;
+			
+			// aapt resource value: 0x7f0400f6
+			public const int AppName = 2130968822;
+			
+			// aapt resource value: 0x7f0400f7
+			public const int CallNotificationMessage = 2130968823;
+			
+			// aapt resource value: 0x7f0400f8
+			public const int CallNotificationTicker = 2130968824;
+			
+			// aapt resource value: 0x7f0400f9
+			public const int CallNotificationTitle = 2130968825;
+			
+			// aapt resource value: 0x7f0400fa
+			public const int CancelButtonTitle = 2130968826;
+			
+			// aapt resource value: 0x7f0400fb
+			public const int CompleteFields = 2130968827;
+			
+			// aapt resource value: 0x7f0400fc
+			public const int ConfirmationTitle = 2130968828;
+			
+			// aapt resource value: 0x7f0400fd
+			public const int Delete = 2130968829;
+			
+			// aapt resource value: 0x7f0400fe
+			public const int DomainRegistrationError = 2130968830;
+			
+			// aapt resource value: 0x7f0400ff
+			public const int ErrorMessageRequestFolderContent = 2130968831;
+			
+			// aapt resource value: 0x7f040100
+			public const int ExternalStorageReadOnly = 2130968832;
+			
+			// aapt resource value: 0x7f040101
+			public const int FetchSharingDialogTitle = 2130968833;
+			
+			// aapt resource value: 0x7f040102
+			public const int FileUploadErrorMessage = 2130968834;
+			
+			// aapt resource value: 0x7f040103
+			public const int Home = 2130968835;
+			
+			// aapt resource value: 0x7f040104
+			public const int InvalidUserEmail = 2130968836;
+			
+			// aapt resource value: 0x7f040105
+			public const int LimitReached = 2130968837;
+			
+			// aapt resource value: 0x7f040106
+			public const int LoadingMessage = 2130968838;
+			
+			// aapt resource value: 0x7f040107
+			public const int MenuEdit = 2130968839;
+			
+			// aapt resource value: 0x7f040108
+			public const int MenuRemove = 2130968840;
+			
+			// aapt resource value: 0x7f040109
+			public const int NoApplicationToHanfleFile = 2130968841;
+			
+			// aapt resource value: 0x7f04010a
+			public const int NoCameraAvailable = 2130968842;
+			
+			// aapt resource value: 0x7f04010b
+			public const int NoExternalStorageError = 2130968843;
+			
+			// aapt resource value: 0x7f04010c
+			public const int NoInternetConnectionError = 2130968844;
+			
+			// aapt resource value: 0x7f04010d
+			public const int NotificationDescritionNewPhotoHasArrived = 2130968845;
+			
+			// aapt resource value: 0x7f04010e
+			public const int NotificationNewPhotoHasArrived = 2130968846;
+			
+			// aapt resource value: 0x7f04010f
+			public const int NotificationTitleNewPhotoHasArrived = 2130968847;
+			
+			// aapt resource value: 0x7f040110
+			public const int NoUserNameErrorMessage = 2130968848;
+			
+			// aapt resource value: 0x7f040111
+			public const int OkButton = 2130968849;
+			
+			// aapt resource value: 0x7f040112
+			public const int OkButtonTitle = 2130968850;
+			
+			// aapt resource value: 0x7f040113
+			public const int RemoveFileDialogTitle = 2130968851;
+			
+			// aapt resource value: 0x7f040114
+			public const int RemoveFolderMessage = 2130968852;
+			
+			// aapt resource value: 0x7f040115
+			public const int RemovingFileDialog = 2130968853;
+			
+			// aapt resource value: 0x7f040116
+			public const int Rename = 2130968854;
+			
+			// aapt resource value: 0x7f040117
+			public const int RequestPin_Mismatch = 2130968855;
+			
+			// aapt resource value: 0x7f040118
+			public const int RequestPin_WrongLength = 2130968856;
+			
+			// aapt resource value: 0x7f040119
+			public const int Save = 2130968857;
+			
+			// aapt resource value: 0x7f04011a
+			public const int SelectDomainsHeaderSave = 2130968858;
+			
+			// aapt resource value: 0x7f04011b
+			public const int SelectFilePromt = 2130968859;
+			
+			// aapt resource value: 0x7f04011c
+			public const int SelectFilePromtError = 2130968860;
+			
+			// aapt resource value: 0x7f04011d
+			public const int ShareButtonMail = 2130968861;
+			
+			// aapt resource value: 0x7f04011e
+			public const int ShareButtonShare = 2130968862;
+			
+			// aapt resource value: 0x7f04011f
+			public const int ShareDeleteApprowe = 2130968863;
+			
+			// aapt resource value: 0x7f040120
+			public const int ShareFileDialogHeader = 2130968864;
+			
+			// aapt resource value: 0x7f040121
+			public const int ShareFolderDialogHeader = 2130968865;
+			
+			// aapt resource value: 0x7f040122
+			public const int Uploaded = 2130968866;
+			
+			// aapt resource value: 0x7f040123
+			public const int WithLocalPhotosMessage = 2130968867;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1599,6 +2031,9 @@ namespace WelroNia.Client.Android
 			
 			// aapt resource value: 0x7f070008
 			public const int WindowTitleBackground = 2131165192;
+			
+			// aapt resource value: 0x7f07001b
+			public const int Progress = 2131165211;
 			
 			static Style()
 			{

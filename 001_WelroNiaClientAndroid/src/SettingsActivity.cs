@@ -26,7 +26,7 @@ namespace WelroNia.Client.Android
        /// Runs after a SelectDomains signal has executed; the signal is kept in a static field
        /// because the activity reads it in OnCreate.
        /// </summary>
-       [SignalListener(ExecutionStage.Executed)]
+       [SignalListener(ExecutionStage.OnSuccess)]
        static void SelectDomainsListener(SelectDomains signal)
         {
             SelectDomainsSignal = signal;

@@ -26,7 +26,7 @@ namespace WelroNia.Client.Android
         /// Opens the sharing screen before a ShareEntry is processed and stores that signal for
         /// OnCreate.
         /// </summary>
-        [SignalListener(Mobile.Signaling.ExecutionStage.Before)]
+        [SignalListener(Mobile.Signaling.ExecutionStage.BeforeSignal)]
         private static void BeforeShareEntry(ShareEntry signal)
         {
             {
@@ -38,19 +38,19 @@ namespace WelroNia.Client.Android
         /// On a failed add or remove, the screen reopens with the last stored entry, so the list
         /// shown is the one before the change.
         /// </summary>
-        [SignalListener(Mobile.Signaling.ExecutionStage.Failed)]
+        [SignalListener(Mobile.Signaling.ExecutionStage.OnFail)]
         private static void ShareAddFail(ShareAdd signal)
         {
             Navigate(BaseActivity.ActivityContext, _shareEntrySignal);
         }
 
-        [SignalListener(Mobile.Signaling.ExecutionStage.Failed)]
+        [SignalListener(Mobile.Signaling.ExecutionStage.OnFail)]
         private static void ShareRemoveFail(ShareRemove signal)
         {
             Navigate(BaseActivity.ActivityContext, _shareEntrySignal);
         }
 
-        [SignalListener(Mobile.Signaling.ExecutionStage.Executed)]
+        [SignalListener(Mobile.Signaling.ExecutionStage.OnSuccess)]
         private static void OnShareAdd(ShareAdd signal)
         {
             // After a successful add or remove, the signal itself is shown, which requires
@@ -58,7 +58,7 @@ namespace WelroNia.Client.Android
             Navigate(BaseActivity.ActivityContext, signal);
         }
 
-        [SignalListener(Mobile.Signaling.ExecutionStage.Executed)]
+        [SignalListener(Mobile.Signaling.ExecutionStage.OnSuccess)]
         private static void OnShareRemove(ShareRemove signal)
         {
             Navigate(BaseActivity.ActivityContext, signal);

@@ -5,8 +5,6 @@ using Android.Widget;
 using Android.App;
 using WelroNia.WebDAV.Models;
 using WelroNia.Client.Android.ViewModels;
-using WelroNia.Core.Services.Domain;
-using WelroNia.Core.Modules.Services;
 
 namespace WelroNia.Client.Android.Adapters
 {

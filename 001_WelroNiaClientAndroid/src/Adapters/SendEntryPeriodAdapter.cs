@@ -5,7 +5,6 @@ using Android.App;
 using Android.Views;
 using Android.Widget;
 using WelroNia.WebDAV.Models;
-using WelroNia.Client.Android.Adapters.Specific;
 
 namespace WelroNia.Client.Android.Adapters
 {

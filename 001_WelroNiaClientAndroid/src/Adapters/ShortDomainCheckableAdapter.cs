@@ -2,9 +2,7 @@ using WelroNia.Client.Android.ViewModels;
 using Android.Views;
 using Android.Widget;
 using Android.App;
-using WelroNia.Core.Services.Domain;
 using System.Collections.Generic;
-using WelroNia.Core.Modules.Services;
 
 namespace WelroNia.Client.Android.Adapters
 {

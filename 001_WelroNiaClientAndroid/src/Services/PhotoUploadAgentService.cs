@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using WelroNia.Client.Android.Proxy;
 using WelroNia.Core.Signals;
 
 namespace WelroNia.Client.Android.Services
