@@ -223,7 +223,8 @@ namespace WelroNia.WebDAV
 
 		private XElement Extension(string action, string relativePath, string fileName, params string[] fields)
 		{
-			var request = Request("POST", Path(relativePath, fileName) + "?action=" + action);
+			var request = Request("POST", Path(relativePath, fileName));
+			request.RequestUri = new Uri(request.RequestUri.OriginalString + "?action=" + action, UriKind.Relative);
 			var form = new List<KeyValuePair<string, string>>();
 			for (var i = 0; i < fields.Length; i += 2)
 			{
