@@ -96,6 +96,23 @@ namespace WelroNia.Tests
             return device;
         }
 
+        /// <summary>Adds a server account through the form; the list then shows it.</summary>
+        public void AddServer(string user, string server = StubServers.Fast, string title = "Home")
+        {
+            Do("menu Add server", "txtDomain");
+            Send("type txtTitle " + title).Send("type txtDomain " + server).Send("type txtUserName " + user).Send("type txtPassword pw");
+            Do("click btnAdd", "] " + title + " " + server);
+        }
+
+        /// <summary>A first launch with one server account added, its root folder open.</summary>
+        public static DeviceSession SignedIn(string user)
+        {
+            var device = FirstLaunch();
+            device.AddServer(user);
+            device.Do("item domainList 0", "currentPath TextView \"/\"");
+            return device;
+        }
+
         public void Quit()
         {
             if (!_process.HasExited)

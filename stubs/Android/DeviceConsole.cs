@@ -119,7 +119,8 @@ namespace Android
         static View Find(string name, int index = 0)
         {
             var id = Resources.IdOf("id", name);
-            var dialog = Top?.Dialogs.LastOrDefault(d => d.Content != null);
+            var dialog = Top?.Dialogs.LastOrDefault();
+            if (dialog != null && dialog.Content == null) throw new ArgumentException("a dialog is open");
             var root = dialog != null ? new[] { dialog.Content } : new[] { Top?.Window.Title, Top?.Window.Content };
             var view = root.Where(r => r != null).SelectMany(r => r.FindAll(id)).Where(IsShown).ElementAtOrDefault(index);
             if (view == null) throw new ArgumentException("no view " + name);
