@@ -105,12 +105,23 @@ namespace WelroNia.Tests
         }
 
         /// <summary>A first launch with one server account added, its root folder open.</summary>
-        public static DeviceSession SignedIn(string user)
+        public static DeviceSession SignedIn(string user, string server = StubServers.Fast)
         {
             var device = FirstLaunch();
-            device.AddServer(user);
+            device.AddServer(user, server);
             device.Do("item domainList 0", "currentPath TextView \"/\"");
             return device;
+        }
+
+        /// <summary>Waits until the condition holds, as a file appears or goes.</summary>
+        public static void Eventually(Func<bool> condition, string what)
+        {
+            var until = DateTime.UtcNow.AddSeconds(20);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > until) throw new TimeoutException(what);
+                Thread.Sleep(100);
+            }
         }
 
         public void Quit()

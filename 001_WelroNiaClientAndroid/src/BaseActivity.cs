@@ -61,13 +61,14 @@ namespace WelroNia.Client.Android
         public static bool IsNeedRunFromSplash;
 
         /// <summary>
-        /// Only one dialog is tracked; calling ShowLoading again replaces the reference, and
-        /// StopProgressDialog then dismisses only the newest one.
+        /// Only one dialog is tracked, so ShowLoading first dismisses the one still showing
+        /// before it replaces the reference.
         /// </summary>
         private static ProgressDialog _progressDialog;
 
         public static void ShowLoading(BaseActivity context)
         {
+            StopProgressDialog();
             _progressDialog = new ProgressDialog(context, Resource.Style.Progress);
             _progressDialog.SetMessage(context.Resources.GetString(Resource.String.LoadingMessage));
             _progressDialog.Show();

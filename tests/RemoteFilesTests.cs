@@ -1,0 +1,103 @@
+using System.IO;
+using Xunit;
+
+namespace WelroNia.Tests
+{
+    public class RemoteFilesTests
+    {
+        static string Local(DeviceSession device, params string[] path)
+        {
+            return Path.Combine(device.Dir, "files", "storage", Path.Combine(path));
+        }
+
+        [Fact]
+        public void AFileOpensInTheViewerAndDownloadsToLocalStorage()
+        {
+            var (user, home) = StubServers.NewUser();
+            File.WriteAllText(Path.Combine(home, "note.txt"), "hello");
+            using (var device = DeviceSession.SignedIn(user))
+            {
+                var shown = device.Do("item entriesListView 0", "[viewer] " + Local(device, "note.txt") + " (text/plain)");
+                Assert.Contains("downloadFileTitle TextView \"note.txt\"", shown);
+                device.Do("back", "FolderContentActivity");
+
+                device.Send("hold entriesListView 0").Do("menu Download", "LocalFolderContentActivity");
+                Assert.Equal("hello", File.ReadAllText(Local(device, StubServers.Fast, "note.txt")));
+            }
+        }
+
+        [Fact]
+        public void CancelStopsALargeDownloadAndRemovesThePartialFile()
+        {
+            var (user, _) = StubServers.NewUser();
+            File.WriteAllBytes(Path.Combine(StubServers.HomeOf(StubServers.Slow, user), "big.bin"), new byte[2 << 20]);
+            using (var device = DeviceSession.SignedIn(user, StubServers.Slow))
+            {
+                device.Do("item entriesListView 0", "downloadProgressBar ProgressBar 1%");
+                device.Do("click downloadButtonOk", "FolderContentActivity");
+                DeviceSession.Eventually(() => !File.Exists(Local(device, "big.bin")), "the partial file is removed");
+            }
+        }
+
+        [Fact]
+        public void FilesPhotosAndVideosAreUploaded()
+        {
+            var (user, home) = StubServers.NewUser();
+            var file = Path.Combine(Path.GetTempPath(), "upload-" + user + ".txt");
+            File.WriteAllText(file, "uploaded!");
+            using (var device = DeviceSession.SignedIn(user))
+            {
+                device.Do("menu Add file", "chooser: waiting for pick");
+                device.Do("pick " + file, "txtFileName TextView \"upload-" + user + ".txt\"");
+                device.WaitFor("[0] upload-" + user + ".txt Text  | 9 B");
+
+                device.Do("menu Add photo", "camera: waiting for pick");
+                device.Do("pick " + file, "] IMG_");
+                Assert.Empty(Directory.GetFiles(Path.Combine(device.Dir, "Pictures")));
+
+                device.Do("menu Add video", "camera: waiting for pick");
+                device.Do("pick " + file, "] VID_");
+                Assert.Empty(Directory.GetFiles(Path.Combine(device.Dir, "DCIM", "Camera")));
+                Assert.Equal(3, Directory.GetFiles(home).Length);
+            }
+        }
+
+        [Fact]
+        public void CancelStopsALargeUpload()
+        {
+            var (user, _) = StubServers.NewUser();
+            var file = Path.Combine(Path.GetTempPath(), "large-" + user + ".bin");
+            File.WriteAllBytes(file, new byte[2 << 20]);
+            using (var device = DeviceSession.SignedIn(user, StubServers.Slow))
+            {
+                device.Do("menu Add file", "chooser: waiting for pick");
+                device.Do("pick " + file, "progressBarUploading ProgressBar");
+                // Back from the upload screen opens the parent of the upload's folder: from the
+                // root, the server list.
+                device.Do("click btnCancelRename", "DomainListActivity");
+                DeviceSession.Eventually(() => Directory.GetFiles(StubServers.HomeOf(StubServers.Slow, user)).Length == 0, "nothing is stored");
+            }
+        }
+
+        [Fact]
+        public void FoldersAreCreatedRenamedAndRemoved()
+        {
+            var (user, home) = StubServers.NewUser();
+            using (var device = DeviceSession.SignedIn(user))
+            {
+                device.Send("menu New folder").Send("type editTextNewName a/b");
+                device.Do("click btnOk", "The name holds characters that are not allowed.");
+                device.Send("type editTextNewName fresh").Do("click btnOk", "[0] fresh");
+                Assert.True(Directory.Exists(Path.Combine(home, "fresh")));
+
+                device.Send("hold entriesListView 0").Do("menu Rename", "editTextNewName EditText \"fresh\"");
+                device.Send("type editTextNewName renamed").Do("click btnOk", "[0] renamed");
+                Assert.True(Directory.Exists(Path.Combine(home, "renamed")));
+
+                device.Send("hold entriesListView 0").Do("menu Remove", "Remove renamed?");
+                device.Do("dialog OK", "entriesListView ListView\n====");
+                Assert.False(Directory.Exists(Path.Combine(home, "renamed")));
+            }
+        }
+    }
+}
