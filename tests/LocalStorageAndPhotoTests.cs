@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace WelroNia.Tests
+{
+    public class LocalStorageAndPhotoTests
+    {
+        static string Camera(DeviceSession device, string name, int size = 8)
+        {
+            var folder = Path.Combine(device.Dir, "DCIM", "Camera");
+            Directory.CreateDirectory(folder);
+            var photo = Path.Combine(folder, name);
+            File.WriteAllBytes(photo, new byte[size]);
+            return photo;
+        }
+
+        static string CameraRolls(string server, string user)
+        {
+            return Path.Combine(StubServers.HomeOf(server, user), "Camera Rolls");
+        }
+
+        /// <summary>Chooses every server listed in the photo settings and saves.</summary>
+        static void ChooseAllServers(DeviceSession device, int servers = 1)
+        {
+            device.Do("menu Photo upload", "SaveButton");
+            for (var i = 0; i < servers; i++) device.Send("check cbDomainUploadEnable " + i);
+            device.Do("click SaveButton", "[service] started PhotoUploadAgentService");
+        }
+
+        [Fact]
+        public void LocalStorageIsBrowsedOpenedRenamedAndDeleted()
+        {
+            var (user, _) = StubServers.NewUser();
+            using (var device = DeviceSession.SignedIn(user))
+            {
+                var storage = Path.Combine(device.Dir, "files", "storage");
+                Directory.CreateDirectory(Path.Combine(storage, "album"));
+                File.WriteAllText(Path.Combine(storage, "album", "inner.txt"), "i");
+                File.WriteAllText(Path.Combine(storage, "note.txt"), "n");
+
+                device.Do("menu Show local storage", "[1] note.txt");
+                device.Do("item lvFolders 0", "[0] inner.txt");
+                device.Do("back", "[1] note.txt");
+                device.Do("item lvFolders 1", "[viewer] " + Path.Combine(storage, "note.txt") + " (text/plain)");
+                device.Do("back", "LocalFolderContentActivity");
+
+                device.Send("hold lvFolders 1").Do("menu Rename", "editTextNewName EditText \"note.txt\"");
+                device.Send("type editTextNewName a/b").Do("click btnOk", "The name holds characters that are not allowed.");
+                device.Send("type editTextNewName kept.txt").Do("click btnOk", "[1] kept.txt");
+                Assert.True(File.Exists(Path.Combine(storage, "kept.txt")));
+
+                device.Send("hold lvFolders 1").Do("menu Delete", "Delete kept.txt?");
+                device.Do("dialog OK", "lvFolders ListView\n    [0] album\n====");
+                Assert.False(File.Exists(Path.Combine(storage, "kept.txt")));
+            }
+        }
+
+        [Fact]
+        public void PhotoSettingsAreSavedAndStartOrStopTheService()
+        {
+            var (user, _) = StubServers.NewUser();
+            using (var device = DeviceSession.FirstLaunch())
+            {
+                Assert.DoesNotContain("SaveButton", device.Do("menu Photo upload", "TvwEmpty TextView \"No servers yet.\""));
+                device.Do("back", "DomainListActivity");
+
+                device.AddServer(user);
+                device.Do("menu Photo upload", "cbDomainUploadEnable CheckBox \"\" [ ]");
+                device.Send("check cbDomainUploadEnable").Send("check CbUseWifiOnlyToUploadPictures");
+                device.Do("click SaveButton", "[service] started PhotoUploadAgentService");
+                var shown = device.Do("menu Photo upload", "SettingsActivity");
+                Assert.Contains("cbDomainUploadEnable CheckBox \"\" [x]", shown);
+                Assert.Contains("CbUseWifiOnlyToUploadPictures CheckBox \"Upload over cellular data\" [x]", shown);
+
+                device.Send("check cbDomainUploadEnable").Do("click SaveButton", "[service] stopped PhotoUploadAgentService");
+            }
+        }
+
+        [Fact]
+        public void NewPhotosAreNotifiedAndUploadedOnce()
+        {
+            var (user, _) = StubServers.NewUser();
+            string dir;
+            using (var device = DeviceSession.FirstLaunch())
+            {
+                dir = device.Dir;
+                device.AddServer(user);
+                Camera(device, "p1.jpg");
+                Camera(device, "p2.jpg");
+                ChooseAllServers(device);
+                device.WaitFor("[notification] New photos");
+                device.Do("notify", "tvw_photo_uploading_photo_name TextView \"p1.jpg\"");
+                device.WaitFor("tvw_photo_uploading_photo_name TextView \"p2.jpg\"");
+                device.Do("dialog OK", "DomainListActivity");
+                Assert.Equal(2, Directory.GetFiles(CameraRolls(StubServers.Fast, user)).Length);
+                File.Delete(Path.Combine(CameraRolls(StubServers.Fast, user), "p1.jpg"));
+                Camera(device, "p3.jpg");
+            }
+
+            using (var device = DeviceSession.Relaunch(dir, "[notification] New photos"))
+            {
+                Assert.DoesNotContain("p1.jpg", device.Do("notify", "Upload complete"));
+                var uploaded = Array.ConvertAll(Directory.GetFiles(CameraRolls(StubServers.Fast, user)), Path.GetFileName);
+                Array.Sort(uploaded);
+                Assert.Equal(new[] { "p2.jpg", "p3.jpg" }, uploaded);
+                Camera(device, "p4.jpg");
+            }
+
+            using (var device = DeviceSession.Relaunch(dir, "[notification] New photos"))
+            {
+                device.Send("network cell").Do("notify", "tvw_photo_uploading_warning TextView \"Wi-Fi is not available");
+                Assert.DoesNotContain("p4.jpg", device.Settled());
+                Assert.False(File.Exists(Path.Combine(CameraRolls(StubServers.Fast, user), "p4.jpg")));
+            }
+        }
+
+        [Fact]
+        public void AFailedUploadStopsOnlyThatServersRun()
+        {
+            var (broken, brokenHome) = StubServers.NewUser();
+            var (user, _) = StubServers.NewUser();
+            File.WriteAllText(Path.Combine(brokenHome, "Camera Rolls"), "a file, not a folder");
+            using (var device = DeviceSession.FirstLaunch())
+            {
+                device.AddServer(broken, StubServers.Fast, "Broken");
+                device.AddServer(user, StubServers.Fast, "Good");
+                Camera(device, "p1.jpg");
+                ChooseAllServers(device, 2);
+                device.Send("notify").WaitFor("Upload complete");
+                Assert.True(File.Exists(Path.Combine(CameraRolls(StubServers.Fast, user), "p1.jpg")));
+            }
+        }
+
+        [Fact]
+        public void CancelStopsAPhotoUpload()
+        {
+            var (user, _) = StubServers.NewUser();
+            using (var device = DeviceSession.FirstLaunch())
+            {
+                device.AddServer(user, StubServers.Slow);
+                Camera(device, "large.jpg", 2 << 20);
+                ChooseAllServers(device);
+                device.Send("notify").WaitFor("tvw_photo_uploading_photo_name TextView \"large.jpg\"");
+                device.Do("click btn_photo_uploading_cancel", "(app in background)");
+                DeviceSession.Eventually(() => !Directory.Exists(CameraRolls(StubServers.Slow, user))
+                    || Directory.GetFiles(CameraRolls(StubServers.Slow, user)).Length == 0, "nothing is stored");
+                Assert.False(File.Exists(Path.Combine(CameraRolls(StubServers.Slow, user), "large.jpg")));
+            }
+        }
+    }
+}
