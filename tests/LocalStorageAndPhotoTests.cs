@@ -142,10 +142,10 @@ namespace WelroNia.Tests
                 Camera(device, "large.jpg", 2 << 20);
                 ChooseAllServers(device);
                 device.Send("notify").WaitFor("tvw_photo_uploading_photo_name TextView \"large.jpg\"");
+                var rolls = CameraRolls(StubServers.Slow, user);
+                DeviceSession.Eventually(() => Directory.Exists(rolls) && Directory.GetFiles(rolls).Length == 1, "the server receives the photo");
                 device.Do("click btn_photo_uploading_cancel", "(app in background)");
-                DeviceSession.Eventually(() => !Directory.Exists(CameraRolls(StubServers.Slow, user))
-                    || Directory.GetFiles(CameraRolls(StubServers.Slow, user)).Length == 0, "nothing is stored");
-                Assert.False(File.Exists(Path.Combine(CameraRolls(StubServers.Slow, user), "large.jpg")));
+                DeviceSession.Eventually(() => Directory.GetFiles(rolls).Length == 0, "the server drops the photo");
             }
         }
     }

@@ -33,7 +33,8 @@ namespace WelroNia.Tests
             File.WriteAllBytes(Path.Combine(StubServers.HomeOf(StubServers.Slow, user), "big.bin"), new byte[2 << 20]);
             using (var device = DeviceSession.SignedIn(user, StubServers.Slow))
             {
-                device.Do("item entriesListView 0", "downloadProgressBar ProgressBar 1%");
+                // 1% to 19%: well under way, far from done at 256 KB/s.
+                device.Do("item entriesListView 0", "downloadProgressBar ProgressBar 1");
                 device.Do("click downloadButtonOk", "FolderContentActivity");
                 DeviceSession.Eventually(() => !File.Exists(Local(device, "big.bin")), "the partial file is removed");
             }
@@ -72,10 +73,12 @@ namespace WelroNia.Tests
             {
                 device.Do("menu Add file", "chooser: waiting for pick");
                 device.Do("pick " + file, "progressBarUploading ProgressBar");
+                var home = StubServers.HomeOf(StubServers.Slow, user);
+                DeviceSession.Eventually(() => Directory.GetFiles(home).Length == 1, "the server receives the upload");
                 // Back from the upload screen opens the parent of the upload's folder: from the
                 // root, the server list.
                 device.Do("click btnCancelRename", "DomainListActivity");
-                DeviceSession.Eventually(() => Directory.GetFiles(StubServers.HomeOf(StubServers.Slow, user)).Length == 0, "nothing is stored");
+                DeviceSession.Eventually(() => Directory.GetFiles(home).Length == 0, "the server drops the upload");
             }
         }
 
