@@ -30,9 +30,11 @@ namespace WelroNia.Tests
         public void CancelStopsALargeDownloadAndRemovesThePartialFile()
         {
             var (user, _) = StubServers.NewUser();
-            File.WriteAllBytes(Path.Combine(StubServers.HomeOf(StubServers.Slow, user), "big.bin"), new byte[2 << 20]);
+            var folder = Directory.CreateDirectory(Path.Combine(StubServers.HomeOf(StubServers.Slow, user), "docs")).FullName;
+            File.WriteAllBytes(Path.Combine(folder, "big.bin"), new byte[2 << 20]);
             using (var device = DeviceSession.SignedIn(user, StubServers.Slow))
             {
+                device.Do("item entriesListView 0", "[0] big.bin");
                 // 1% to 19%: well under way, far from done at 256 KB/s.
                 device.Do("item entriesListView 0", "downloadProgressBar ProgressBar 1");
                 device.Do("click downloadButtonOk", "FolderContentActivity");

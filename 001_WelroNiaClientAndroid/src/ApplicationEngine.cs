@@ -694,9 +694,8 @@ namespace WelroNia.Client.Android
 			var relativePath = signal.RelativePath.Trim('/');
 			if (!signal.IsPersistentDownload)
 			{
-				// This removes by the full relative path under an empty folder, while the temp
-				// stream was created by file name only.
-				_FileSystem.RemoveFile(string.Empty, relativePath);
+				// The temp stream was created by file name only.
+				_FileSystem.RemoveFile(string.Empty, Path.GetFileName(relativePath));
 			}
 			else
 			{
