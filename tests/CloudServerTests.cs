@@ -14,10 +14,10 @@ namespace WelroNia.Tests
     {
         static (CloudServer, string) SignIn(string server = StubServers.Fast)
         {
-            var (user, home) = StubServers.NewUser();
+            var (user, _) = StubServers.NewUser();
             var cloud = new CloudServer(StubServers.Domain(server));
             Assert.True(cloud.Authenticate(user, "pw"));
-            return (cloud, home);
+            return (cloud, StubServers.HomeOf(server, user));
         }
 
         static MemoryStream Text(string text)
@@ -114,8 +114,8 @@ namespace WelroNia.Tests
         [Fact]
         public void CancelAbortsATransferUnderWay()
         {
-            var (cloud, _) = SignIn(StubServers.Slow);
-            cloud.UploadFile("/", "big.bin", new MemoryStream(new byte[100 * 1024]), p => { });
+            var (cloud, home) = SignIn(StubServers.Slow);
+            File.WriteAllBytes(Path.Combine(home, "big.bin"), new byte[2 << 20]);
             var started = new ManualResetEventSlim();
             var download = Task.Run(() => cloud.DownloadFile(new MemoryStream(), "big.bin", p => started.Set()));
 

@@ -8,6 +8,8 @@ namespace WelroNia.Tests
     {
         static string Camera(DeviceSession device, string name, int size = 8)
         {
+            // File times come from a coarse clock, a tick behind the app's last check time.
+            System.Threading.Thread.Sleep(50);
             var folder = Path.Combine(device.Dir, "DCIM", "Camera");
             Directory.CreateDirectory(folder);
             var photo = Path.Combine(folder, name);
@@ -20,12 +22,15 @@ namespace WelroNia.Tests
             return Path.Combine(StubServers.HomeOf(server, user), "Camera Rolls");
         }
 
-        /// <summary>Chooses every server listed in the photo settings and saves.</summary>
+        /// <summary>Chooses every server listed in the photo settings, saves, and waits for the
+        /// service's notification of the new photos.</summary>
         static void ChooseAllServers(DeviceSession device, int servers = 1)
         {
             device.Do("menu Photo upload", "SaveButton");
             for (var i = 0; i < servers; i++) device.Send("check cbDomainUploadEnable " + i);
             device.Do("click SaveButton", "[service] started PhotoUploadAgentService");
+            device.WaitFor("DomainListActivity");
+            device.WaitFor("[notification] New photos");
         }
 
         [Fact]
@@ -69,6 +74,7 @@ namespace WelroNia.Tests
                 device.Do("menu Photo upload", "cbDomainUploadEnable CheckBox \"\" [ ]");
                 device.Send("check cbDomainUploadEnable").Send("check CbUseWifiOnlyToUploadPictures");
                 device.Do("click SaveButton", "[service] started PhotoUploadAgentService");
+                device.WaitFor("DomainListActivity");
                 var shown = device.Do("menu Photo upload", "SettingsActivity");
                 Assert.Contains("cbDomainUploadEnable CheckBox \"\" [x]", shown);
                 Assert.Contains("CbUseWifiOnlyToUploadPictures CheckBox \"Upload over cellular data\" [x]", shown);
@@ -89,17 +95,18 @@ namespace WelroNia.Tests
                 Camera(device, "p1.jpg");
                 Camera(device, "p2.jpg");
                 ChooseAllServers(device);
-                device.WaitFor("[notification] New photos");
                 device.Do("notify", "tvw_photo_uploading_photo_name TextView \"p1.jpg\"");
                 device.WaitFor("tvw_photo_uploading_photo_name TextView \"p2.jpg\"");
+                device.WaitFor("Upload complete");
                 device.Do("dialog OK", "DomainListActivity");
                 Assert.Equal(2, Directory.GetFiles(CameraRolls(StubServers.Fast, user)).Length);
                 File.Delete(Path.Combine(CameraRolls(StubServers.Fast, user), "p1.jpg"));
                 Camera(device, "p3.jpg");
             }
 
-            using (var device = DeviceSession.Relaunch(dir, "[notification] New photos"))
+            using (var device = DeviceSession.Relaunch(dir, "FolderContentActivity"))
             {
+                device.WaitFor("[notification] New photos");
                 Assert.DoesNotContain("p1.jpg", device.Do("notify", "Upload complete"));
                 var uploaded = Array.ConvertAll(Directory.GetFiles(CameraRolls(StubServers.Fast, user)), Path.GetFileName);
                 Array.Sort(uploaded);
@@ -107,8 +114,9 @@ namespace WelroNia.Tests
                 Camera(device, "p4.jpg");
             }
 
-            using (var device = DeviceSession.Relaunch(dir, "[notification] New photos"))
+            using (var device = DeviceSession.Relaunch(dir, "FolderContentActivity"))
             {
+                device.WaitFor("[notification] New photos");
                 device.Send("network cell").Do("notify", "tvw_photo_uploading_warning TextView \"Wi-Fi is not available");
                 Assert.DoesNotContain("p4.jpg", device.Settled());
                 Assert.False(File.Exists(Path.Combine(CameraRolls(StubServers.Fast, user), "p4.jpg")));

@@ -19,7 +19,7 @@ namespace WelroNia.Tests
             {
                 var shown = device.Do("item entriesListView 0", "[viewer] " + Local(device, "note.txt") + " (text/plain)");
                 Assert.Contains("downloadFileTitle TextView \"note.txt\"", shown);
-                device.Do("back", "FolderContentActivity");
+                device.Do("back", "entriesListView ListView\n");
 
                 device.Send("hold entriesListView 0").Do("menu Download", "LocalFolderContentActivity");
                 Assert.Equal("hello", File.ReadAllText(Local(device, StubServers.Fast, "note.txt")));
@@ -56,11 +56,11 @@ namespace WelroNia.Tests
 
                 device.Do("menu Add photo", "camera: waiting for pick");
                 device.Do("pick " + file, "] IMG_");
-                Assert.Empty(Directory.GetFiles(Path.Combine(device.Dir, "Pictures")));
+                DeviceSession.Eventually(() => Directory.GetFiles(Path.Combine(device.Dir, "Pictures")).Length == 0, "the camera's photo is removed");
 
                 device.Do("menu Add video", "camera: waiting for pick");
                 device.Do("pick " + file, "] VID_");
-                Assert.Empty(Directory.GetFiles(Path.Combine(device.Dir, "DCIM", "Camera")));
+                DeviceSession.Eventually(() => Directory.GetFiles(Path.Combine(device.Dir, "DCIM", "Camera")).Length == 0, "the camera's video is removed");
                 Assert.Equal(3, Directory.GetFiles(home).Length);
             }
         }

@@ -71,7 +71,7 @@ namespace WelroNia.WebDAV
 			{
 				response.EnsureSuccessStatusCode();
 				var self = "/" + Path(relativePath, null).Trim('/');
-				return XDocument.Parse(response.Content.ReadAsStringAsync().Result).Root.Elements(Dav + "response")
+				return XDocument.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult()).Root.Elements(Dav + "response")
 					.Where(r => "/" + Uri.UnescapeDataString(r.Element(Dav + "href").Value).Trim('/') != self)
 					.Select(ToEntry)
 					.ToList();
@@ -93,7 +93,7 @@ namespace WelroNia.WebDAV
 		public void DownloadFile(Stream target, string relativePath, Action<int> progressHandler)
 		{
 			var cancel = NewTransfer();
-			using (var response = _client.SendAsync(Request("GET", relativePath), HttpCompletionOption.ResponseHeadersRead, cancel).Result)
+			using (var response = _client.SendAsync(Request("GET", relativePath), HttpCompletionOption.ResponseHeadersRead, cancel).GetAwaiter().GetResult())
 			{
 				response.EnsureSuccessStatusCode();
 				using (var source = response.Content.ReadAsStream(cancel))
@@ -108,16 +108,9 @@ namespace WelroNia.WebDAV
 			var cancel = NewTransfer();
 			var request = Request("PUT", Path(relativePath, fileName));
 			request.Content = new ProgressContent(source, progressHandler, cancel);
-			try
+			using (var response = _client.SendAsync(request, cancel).GetAwaiter().GetResult())
 			{
-				using (var response = _client.SendAsync(request, cancel).Result)
-				{
-					response.EnsureSuccessStatusCode();
-				}
-			}
-			catch (AggregateException e)
-			{
-				throw e.InnerException;
+				response.EnsureSuccessStatusCode();
 			}
 		}
 
@@ -211,14 +204,7 @@ namespace WelroNia.WebDAV
 
 		private HttpResponseMessage Send(HttpRequestMessage request)
 		{
-			try
-			{
-				return _client.SendAsync(request).Result;
-			}
-			catch (AggregateException e)
-			{
-				throw e.InnerException;
-			}
+			return _client.SendAsync(request).GetAwaiter().GetResult();
 		}
 
 		private XElement Extension(string action, string relativePath, string fileName, params string[] fields)
@@ -233,7 +219,7 @@ namespace WelroNia.WebDAV
 			request.Content = new FormUrlEncodedContent(form);
 			using (var response = Send(request))
 			{
-				var body = response.Content.ReadAsStringAsync().Result;
+				var body = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
 				if (!response.IsSuccessStatusCode)
 				{
 					throw new HttpRequestException(string.Format("{0}: {1}", (int)response.StatusCode, body.Trim()));

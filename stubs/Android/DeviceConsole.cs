@@ -14,6 +14,14 @@ namespace Android
 {
     public static partial class Device
     {
+        /// <summary>A command the device can't carry out; the app's own exceptions are not these.</summary>
+        class CommandException : Exception
+        {
+            public CommandException(string message) : base(message)
+            {
+            }
+        }
+
         static string _lastScreen;
         static Menu _menu;
         static bool _contextMenu;
@@ -120,10 +128,10 @@ namespace Android
         {
             var id = Resources.IdOf("id", name);
             var dialog = Top?.Dialogs.LastOrDefault();
-            if (dialog != null && dialog.Content == null) throw new ArgumentException("a dialog is open");
+            if (dialog != null && dialog.Content == null) throw new CommandException("a dialog is open");
             var root = dialog != null ? new[] { dialog.Content } : new[] { Top?.Window.Title, Top?.Window.Content };
             var view = root.Where(r => r != null).SelectMany(r => r.FindAll(id)).Where(IsShown).ElementAtOrDefault(index);
-            if (view == null) throw new ArgumentException("no view " + name);
+            if (view == null) throw new CommandException("no view " + name);
             return view;
         }
 
@@ -154,6 +162,7 @@ namespace Android
             var number = int.TryParse(rest, out var n) ? n : 0;
             try
             {
+                if (Top == null && words[0] != "network" && words[0] != "notify") throw new CommandException("no screen");
                 switch (words[0])
                 {
                     case "click":
@@ -182,16 +191,12 @@ namespace Android
                     case "pick": Pick(command.Substring(5)); break;
                     case "notify": TapNotification(); break;
                     case "network": Network = arg; break;
-                    default: throw new ArgumentException("unknown command " + words[0]);
+                    default: throw new CommandException("unknown command " + words[0]);
                 }
             }
-            catch (ArgumentException e)
+            catch (CommandException e)
             {
                 Console.WriteLine("[console] " + e.Message);
-            }
-            catch (NullReferenceException)
-            {
-                Console.WriteLine("[console] no screen for " + command);
             }
         }
 
@@ -207,7 +212,7 @@ namespace Android
             var context = _contextMenu;
             _menu = null;
             var item = menu.Items.FirstOrDefault(i => string.Equals(i.Title, title, StringComparison.OrdinalIgnoreCase) || IdName(i.ItemId) == title);
-            if (item == null) throw new ArgumentException("no menu item " + title);
+            if (item == null) throw new CommandException("no menu item " + title);
             if (context) Top.OnContextItemSelected(item);
             else Top.OnMenuItemSelected(0, item);
         }
@@ -215,7 +220,7 @@ namespace Android
         static void Dialog(string text)
         {
             var dialog = Top.Dialogs.OfType<AlertDialog>().LastOrDefault(d => d.Buttons.Any(b => string.Equals(b.Key, text, StringComparison.OrdinalIgnoreCase)));
-            if (dialog == null) throw new ArgumentException("no dialog button " + text);
+            if (dialog == null) throw new CommandException("no dialog button " + text);
             var index = dialog.Buttons.FindIndex(b => string.Equals(b.Key, text, StringComparison.OrdinalIgnoreCase));
             dialog.Buttons[index].Value?.Invoke(dialog, new DialogClickEventArgs(-1 - index));
             DismissDialog(dialog);
@@ -246,16 +251,16 @@ namespace Android
         /// <summary>Answers the other app that waits: a file for the chooser or the camera, a contact.</summary>
         static void Pick(string answer)
         {
-            var waiting = Waiting ?? throw new ArgumentException("nothing waits for pick");
+            var waiting = Waiting ?? throw new CommandException("nothing waits for pick");
             var data = new Intent();
             if (waiting.App == "contacts")
             {
-                var contact = Contacts().FirstOrDefault(c => c[1] == answer || c[2] == answer) ?? throw new ArgumentException("no contact " + answer);
+                var contact = Contacts().FirstOrDefault(c => c[1] == answer || c[2] == answer) ?? throw new CommandException("no contact " + answer);
                 data.Data = Android.Net.Uri.Parse(Android.Provider.ContactsContract.CommonDataKinds.Email.ContentUri + "/" + contact[0]);
             }
             else
             {
-                if (!File.Exists(answer)) throw new ArgumentException("no file " + answer);
+                if (!File.Exists(answer)) throw new CommandException("no file " + answer);
                 var target = answer;
                 if (waiting.App == "camera")
                 {

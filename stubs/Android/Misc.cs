@@ -56,12 +56,9 @@ namespace Android.OS
 
 namespace Android.Util
 {
+    /// <summary>The app imports this namespace and calls nothing of it.</summary>
     public static class Log
     {
-        public static void Info(string tag, string message)
-        {
-            Console.WriteLine("[log] " + tag + ": " + message);
-        }
     }
 }
 

@@ -36,6 +36,16 @@ namespace WelroNia.Client.Android.Utils
 			get { return _context.FilesDir.AbsolutePath; }
 		}
 
+		private string StorageRoot
+		{
+			get
+			{
+				var path = Path.Combine(FilesRoot, StorageFolderName);
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+
 		private static string ExternalFolder(string name)
 		{
 			var path = global::Android.OS.Environment.GetExternalStoragePublicDirectory(name).AbsolutePath;
@@ -62,9 +72,7 @@ namespace WelroNia.Client.Android.Utils
 
 		public string GetFullPath(string relativePath, string root = null)
 		{
-			var path = Path.Combine(root ?? Path.Combine(FilesRoot, StorageFolderName), relativePath ?? string.Empty);
-			Directory.CreateDirectory(Path.GetDirectoryName(path.TrimEnd('/')) ?? path);
-			return path;
+			return Path.Combine(root ?? StorageRoot, relativePath ?? string.Empty);
 		}
 
 		public List<FileSystemEntry> GetLocalStorageFiles(string relativeFolderPath)
@@ -123,7 +131,9 @@ namespace WelroNia.Client.Android.Utils
 
 		public Stream CreateDownloadStream(string relativeFilePath)
 		{
-			return File.Create(GetFullPath(relativeFilePath));
+			var path = GetFullPath(relativeFilePath);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			return File.Create(path);
 		}
 
 		public IList<Photo> GetPhotos()
@@ -176,7 +186,6 @@ namespace WelroNia.Client.Android.Utils
 			}
 			var intent = new Intent(Intent.ActionView);
 			intent.SetDataAndType(global::Android.Net.Uri.FromFile(new Java.IO.File(path)), mimeType);
-			intent.AddFlags(ActivityFlags.NewTask);
 			_context.StartActivity(intent);
 		}
 	}
