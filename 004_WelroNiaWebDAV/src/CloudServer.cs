@@ -164,12 +164,12 @@ namespace WelroNia.WebDAV
 
 		public VersionInfo[] RestoreVersion(DomainEntry domain, string relativePath, string fileName, VersionInfo version)
 		{
-			return ToVersions(Extension("version-restore", relativePath, fileName, "id", version.Id), fileName);
+			return ToVersions(Extension("version-restore", relativePath, fileName, "id", version.Id));
 		}
 
 		public VersionInfo[] RemoveVersion(DomainEntry domain, string relativePath, string fileName, VersionInfo version)
 		{
-			return ToVersions(Extension("version-remove", relativePath, fileName, "id", version.Id), fileName);
+			return ToVersions(Extension("version-remove", relativePath, fileName, "id", version.Id));
 		}
 
 		private CancellationToken NewTransfer()
@@ -269,7 +269,7 @@ namespace WelroNia.WebDAV
 				CreationDate = ParseDate((string)prop.Element(Dav + "creationdate")),
 				Sharing = sharing,
 				IsShared = sharing.Length > 0,
-				Versions = ToVersions(prop.Element(Ext + "versions"), name)
+				Versions = ToVersions(prop.Element(Ext + "versions"))
 			};
 		}
 
@@ -285,7 +285,7 @@ namespace WelroNia.WebDAV
 			}).ToArray();
 		}
 
-		private static VersionInfo[] ToVersions(XElement versions, string fileName)
+		private static VersionInfo[] ToVersions(XElement versions)
 		{
 			return (versions == null ? Enumerable.Empty<XElement>() : versions.Elements(Ext + "version")).Select(v => new VersionInfo
 			{

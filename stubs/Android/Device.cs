@@ -155,11 +155,10 @@ namespace Android
                 Post(() =>
                 {
                     Cover();
-                    Foreign = app == "viewer"
-                        ? "viewer: " + intent.Data.Path + " (" + intent.Type + ")"
-                        : app + ": waiting for pick";
-                    Waiting = app == "viewer" ? null : new Pending { App = app, Intent = intent, Caller = caller, RequestCode = requestCode };
-                    Console.WriteLine("[" + app + "] " + (app == "viewer" ? intent.Data.Path + " (" + intent.Type + ")" : "opened"));
+                    var viewed = app == "viewer" ? intent.Data.Path + " (" + intent.Type + ")" : null;
+                    Foreign = viewed != null ? "viewer: " + viewed : app + ": waiting for pick";
+                    Waiting = viewed != null ? null : new Pending { App = app, Intent = intent, Caller = caller, RequestCode = requestCode };
+                    Console.WriteLine("[" + app + "] " + (viewed ?? "opened"));
                 });
                 return;
             }

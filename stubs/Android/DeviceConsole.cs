@@ -43,7 +43,7 @@ namespace Android
         {
             switch (view)
             {
-                case CheckBox box: return "CheckBox \"" + box.Text + "\" " + (box.Checked ? "[x]" : "[ ]");
+                case CheckBox box: return "CheckBox \"" + box.Text + "\" " + Mark(box);
                 case TextView text:
                     var shown = text.TransformationMethod != null ? new string('*', text.Text.Length) : text.Text;
                     return text.GetType().Name + " \"" + shown + "\"";
@@ -57,11 +57,16 @@ namespace Android
             }
         }
 
+        static string Mark(CompoundButton box)
+        {
+            return box.Checked ? "[x]" : "[ ]";
+        }
+
         /// <summary>The visible texts of a list row, joined.</summary>
         static string Texts(View row)
         {
             if (row.Visibility != ViewStates.Visible) return "";
-            var own = row is CheckBox box ? box.Text + (box.Checked ? " [x]" : " [ ]") : (row as TextView)?.Text;
+            var own = row is CheckBox box ? box.Text + " " + Mark(box) : (row as TextView)?.Text;
             var parts = new[] { own }.Concat(row.Children.Select(Texts)).Where(t => !string.IsNullOrEmpty(t));
             return string.Join(" ", parts);
         }
