@@ -54,12 +54,18 @@ namespace WelroNia.Tests
                 device.Do("pick " + file, "txtFileName TextView \"upload-" + user + ".txt\"");
                 device.WaitFor("[0] upload-" + user + ".txt Text  | 9 B");
 
+                // After a camera upload the app both refreshes the folder and re-sends the listing it
+                // held, so either may be shown last; the server and the camera folder tell the result.
                 device.Do("menu Add photo", "camera: waiting for pick");
-                device.Do("pick " + file, "] IMG_");
+                device.Do("pick " + file, "FileUploadActivity");
+                DeviceSession.Eventually(() => Directory.GetFiles(home, "IMG_*.jpg").Length == 1, "the photo is uploaded");
                 DeviceSession.Eventually(() => Directory.GetFiles(Path.Combine(device.Dir, "Pictures")).Length == 0, "the camera's photo is removed");
+                device.WaitFor("entriesListView ListView\n");
+                device.Settled();
 
                 device.Do("menu Add video", "camera: waiting for pick");
-                device.Do("pick " + file, "] VID_");
+                device.Do("pick " + file, "FileUploadActivity");
+                DeviceSession.Eventually(() => Directory.GetFiles(home, "VID_*.txt").Length == 1, "the video is uploaded");
                 DeviceSession.Eventually(() => Directory.GetFiles(Path.Combine(device.Dir, "DCIM", "Camera")).Length == 0, "the camera's video is removed");
                 Assert.Equal(3, Directory.GetFiles(home).Length);
             }
