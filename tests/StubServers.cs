@@ -43,7 +43,8 @@ namespace WelroNia.Tests
 
         public static string Outbox(string server)
         {
-            return Path.Combine(Root, server, ".outbox");
+            // The server makes it with the first mail; a test may look before that.
+            return Directory.CreateDirectory(Path.Combine(Root, server, ".outbox")).FullName;
         }
 
         public static DomainEntry Domain(string server)
