@@ -74,7 +74,7 @@ namespace Android
         static void Render(View view, StringBuilder screen, string indent)
         {
             if (view == null || view.Visibility != ViewStates.Visible) return;
-            var container = view.GetType() == typeof(LinearLayout) || view.GetType() == typeof(ScrollView);
+            var container = view.GetType() == typeof(LinearLayout);
             if (!container || view.Id != 0)
             {
                 screen.Append(indent).Append(IdName(view.Id)).Append(' ').Append(Describe(view));
@@ -183,7 +183,7 @@ namespace Android
                         break;
                     case "hold":
                         var held = (AdapterView)Find(arg);
-                        var info = new AdapterView.AdapterContextMenuInfo(held, number, number);
+                        var info = new AdapterView.AdapterContextMenuInfo(number);
                         _menu = new Menu();
                         _contextMenu = true;
                         if (held.HasContextMenu) Top.OnCreateContextMenu(_menu, held, info);

@@ -42,11 +42,6 @@ namespace Android.OS
             get { return MediaMounted; }
         }
 
-        public static Java.IO.File ExternalStorageDirectory
-        {
-            get { return new Java.IO.File(Device.Dir); }
-        }
-
         public static Java.IO.File GetExternalStoragePublicDirectory(string type)
         {
             return new Java.IO.File(System.IO.Path.Combine(Device.Dir, type));

@@ -215,7 +215,6 @@ namespace Android.Views
             switch (element.Name.LocalName)
             {
                 case "LinearLayout": view = new LinearLayout(_context); break;
-                case "ScrollView": view = new ScrollView(_context); break;
                 case "TextView": view = new TextView(_context); break;
                 case "EditText": view = new EditText(_context); break;
                 case "Button": view = new Button(_context); break;

@@ -129,13 +129,6 @@ namespace Android.Widget
         }
     }
 
-    public class ScrollView : ViewGroup
-    {
-        public ScrollView(Context context) : base(context)
-        {
-        }
-    }
-
     public interface IAdapter
     {
         int Count { get; }
@@ -183,32 +176,22 @@ namespace Android.Widget
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+            public ItemClickEventArgs(int position)
             {
-                Parent = parent;
-                View = view;
                 Position = position;
-                Id = id;
             }
 
-            public AdapterView Parent { get; private set; }
-            public View View { get; private set; }
             public int Position { get; private set; }
-            public long Id { get; private set; }
         }
 
         public class AdapterContextMenuInfo : IContextMenuContextMenuInfo
         {
-            public AdapterContextMenuInfo(View targetView, int position, long id)
+            public AdapterContextMenuInfo(int position)
             {
-                TargetView = targetView;
                 Position = position;
-                Id = id;
             }
 
-            public View TargetView { get; private set; }
             public int Position { get; private set; }
-            public long Id { get; private set; }
         }
 
         internal IAdapter RawAdapter { get; set; }
@@ -228,7 +211,7 @@ namespace Android.Widget
 
         internal void PerformItemClick(int position)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, null, position, position));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(position));
         }
     }
 
