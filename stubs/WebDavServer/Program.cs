@@ -87,7 +87,7 @@ async Task Handle(HttpContext context)
         switch (request.Method)
         {
             case "PROPFIND":
-                if (!File.Exists(full) && !Directory.Exists(full)) { response.StatusCode = 404; return; }
+                if (!Exists(full)) { response.StatusCode = 404; return; }
                 var multistatus = new XElement(Store.Dav + "multistatus",
                     new XAttribute(XNamespace.Xmlns + "D", Store.Dav), new XAttribute(XNamespace.Xmlns + "w", Store.Ext),
                     store.Describe(user, path));
@@ -120,7 +120,7 @@ async Task Handle(HttpContext context)
                 }
                 return;
             case "MKCOL":
-                if (File.Exists(full) || Directory.Exists(full)) { response.StatusCode = 405; return; }
+                if (Exists(full)) { response.StatusCode = 405; return; }
                 if (!Directory.Exists(Path.GetDirectoryName(full))) { response.StatusCode = 409; return; }
                 Directory.CreateDirectory(full);
                 response.StatusCode = 201;
@@ -128,8 +128,8 @@ async Task Handle(HttpContext context)
             case "MOVE":
                 var target = Store.Normalize(Uri.UnescapeDataString(new Uri(request.Headers["Destination"].ToString()).AbsolutePath));
                 var targetFull = store.Full(user, target);
-                if (!File.Exists(full) && !Directory.Exists(full)) { response.StatusCode = 404; return; }
-                if (File.Exists(targetFull) || Directory.Exists(targetFull)) { response.StatusCode = 412; return; }
+                if (!Exists(full)) { response.StatusCode = 404; return; }
+                if (Exists(targetFull)) { response.StatusCode = 412; return; }
                 if (Directory.Exists(full)) Directory.Move(full, targetFull); else File.Move(full, targetFull);
                 store.Move(user, path, target);
                 response.StatusCode = 201;
@@ -142,7 +142,7 @@ async Task Handle(HttpContext context)
                 response.StatusCode = 204;
                 return;
             case "POST":
-                if (!File.Exists(full) && !Directory.Exists(full)) { response.StatusCode = 404; return; }
+                if (!Exists(full)) { response.StatusCode = 404; return; }
                 var form = await request.ReadFormAsync();
                 await Extension(response, user, path, request.Query["action"], form);
                 return;
@@ -207,6 +207,8 @@ async Task Extension(HttpResponse response, string user, string path, string act
     var element = action.StartsWith("share") ? Store.SharesElement(entry) : Store.VersionsElement(entry);
     await Reply(response, 200, element);
 }
+
+static bool Exists(string full) => File.Exists(full) || Directory.Exists(full);
 
 string Authenticate(string header)
 {
