@@ -260,15 +260,13 @@ namespace WelroNia.WebDAV
 		{
 			var prop = response.Descendants(Dav + "prop").First();
 			var name = Uri.UnescapeDataString(response.Element(Dav + "href").Value.TrimEnd('/').Split('/').Last());
-			var sharing = ToShares(prop.Element(Ext + "shares"));
 			return new FileSystemEntry
 			{
 				Name = name,
 				IsFolder = prop.Element(Dav + "resourcetype")?.Element(Dav + "collection") != null,
 				Size = (long?)prop.Element(Dav + "getcontentlength") ?? 0,
 				CreationDate = ParseDate((string)prop.Element(Dav + "creationdate")),
-				Sharing = sharing,
-				IsShared = sharing.Length > 0,
+				Sharing = ToShares(prop.Element(Ext + "shares")),
 				Versions = ToVersions(prop.Element(Ext + "versions"))
 			};
 		}

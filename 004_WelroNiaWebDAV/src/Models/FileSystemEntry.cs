@@ -15,9 +15,12 @@ namespace WelroNia.WebDAV.Models
 
 		public DateTime CreationDate { get; set; }
 
-		public bool IsShared { get; set; }
-
 		public SharingInfo[] Sharing { get; set; }
+
+		public bool IsShared
+		{
+			get { return Sharing != null && Sharing.Length > 0; }
+		}
 
 		public VersionInfo[] Versions { get; set; }
 
