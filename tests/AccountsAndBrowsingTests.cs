@@ -16,7 +16,9 @@ namespace WelroNia.Tests
 
                 device.Send("type txtTitle Home").Send("type txtDomain " + StubServers.Fast).Send("type txtUserName " + user).Send("type txtPassword nope");
                 device.Do("click btnAdd", "could not be registered");
-                device.Send("dialog OK").Send("type txtPassword pw");
+                // The loading dialog closes just after the message shows; the form takes input again then.
+                device.Do("dialog OK", "btnCancelRename Button \"Cancel\"\n====");
+                device.Send("type txtPassword pw");
                 device.Do("click btnAdd", "[0] Home " + StubServers.Fast);
 
                 device.Do("hold domainList 0", "[Edit] [Remove]");
