@@ -238,6 +238,12 @@ namespace Android
                 Return(null);
                 return;
             }
+            // An app in the background gets no key: Back brings it to the front, its dialogs open.
+            if (InBackground)
+            {
+                InBackground = false;
+                return;
+            }
             if (_menu != null)
             {
                 _menu = null;
@@ -249,8 +255,7 @@ namespace Android
                 if (dialog.Cancelable) DismissDialog(dialog);
                 return;
             }
-            if (InBackground) InBackground = false;
-            else Top?.OnBackPressed();
+            Top?.OnBackPressed();
         }
 
         /// <summary>Answers the other app that waits: a file for the chooser or the camera, a contact.</summary>
