@@ -33,6 +33,26 @@ namespace WelroNia.Tests
             device.WaitFor("[notification] New photos");
         }
 
+        /// <summary>Clears the server in the photo settings and saves, so the service stops.</summary>
+        static void StopService(DeviceSession device)
+        {
+            device.Do("menu Photo upload", "SaveButton");
+            device.Send("check cbDomainUploadEnable").Do("click SaveButton", "[service] stopped PhotoUploadAgentService");
+            device.WaitFor("DomainListActivity");
+        }
+
+        /// <summary>A first launch whose first upload run, on a cellular network, meets the
+        /// Wi-Fi warning before any photo is sent.</summary>
+        static DeviceSession WifiWarning(string user)
+        {
+            var device = DeviceSession.FirstLaunch();
+            device.AddServer(user);
+            Camera(device, "p1.jpg");
+            ChooseAllServers(device);
+            device.Send("network cell").Do("notify", "tvw_photo_uploading_warning TextView \"Wi-Fi is not available");
+            return device;
+        }
+
         [Fact]
         public void LocalStorageIsBrowsedOpenedRenamedAndDeleted()
         {
@@ -124,6 +144,49 @@ namespace WelroNia.Tests
         }
 
         [Fact]
+        public void BackLeavesTheWifiWarningAndTheNextRunUploads()
+        {
+            var (user, _) = StubServers.NewUser();
+            using (var device = WifiWarning(user))
+            {
+                device.Do("back", "DomainListActivity");
+                device.Send("network wifi");
+                StopService(device);
+                ChooseAllServers(device);
+                Assert.DoesNotContain("Wi-Fi is not available", device.Do("notify", "Upload complete"));
+            }
+        }
+
+        [Fact]
+        public void CancelLeavesTheWifiWarningWithNothingSent()
+        {
+            var (user, _) = StubServers.NewUser();
+            using (var device = WifiWarning(user))
+            {
+                device.Do("click btn_photo_uploading_cancel", "(app in background)");
+            }
+        }
+
+        [Fact]
+        public void APhotoTakenDuringAnUploadIsNotifiedNext()
+        {
+            var (user, _) = StubServers.NewUser();
+            using (var device = DeviceSession.FirstLaunch())
+            {
+                device.AddServer(user, StubServers.Slow);
+                Camera(device, "large.jpg", 1 << 20);
+                ChooseAllServers(device);
+                device.Send("notify").WaitFor("tvw_photo_uploading_photo_name TextView \"large.jpg\"");
+                Camera(device, "later.jpg");
+                device.WaitFor("Upload complete");
+                device.Do("dialog OK", "DomainListActivity");
+                StopService(device);
+                ChooseAllServers(device);
+                device.Do("notify", "tvw_photo_uploading_photo_name TextView \"later.jpg\"");
+            }
+        }
+
+        [Fact]
         public void AFailedUploadStopsOnlyThatServersRun()
         {
             var (broken, brokenHome) = StubServers.NewUser();
@@ -154,6 +217,10 @@ namespace WelroNia.Tests
                 DeviceSession.Eventually(() => Directory.Exists(rolls) && Directory.GetFiles(rolls).Length == 1, "the server receives the photo");
                 device.Do("click btn_photo_uploading_cancel", "(app in background)");
                 DeviceSession.Eventually(() => Directory.GetFiles(rolls).Length == 0, "the server drops the photo");
+                // The run ends after the cancel: its dialog waits over the server list.
+                device.Do("back", "Upload complete");
+                device.Send("dialog OK");
+                RemoteFilesTests.OpeningAFileGoneFromTheServerFails(device, StubServers.HomeOf(StubServers.Slow, user), 1);
             }
         }
     }

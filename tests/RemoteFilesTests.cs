@@ -72,7 +72,7 @@ namespace WelroNia.Tests
         }
 
         [Fact]
-        public void CancelStopsALargeUpload()
+        public void CancelStopsALargeUploadAndALaterFailedDownloadIsReported()
         {
             var (user, _) = StubServers.NewUser();
             var file = Path.Combine(Path.GetTempPath(), "large-" + user + ".bin");
@@ -87,7 +87,18 @@ namespace WelroNia.Tests
                 // root, the server list.
                 device.Do("click btnCancelRename", "DomainListActivity");
                 DeviceSession.Eventually(() => Directory.GetFiles(home).Length == 0, "the server drops the upload");
+                OpeningAFileGoneFromTheServerFails(device, home, 0);
             }
+        }
+
+        /// <summary>From the server list, after a cancelled transfer: a file listed in the root and
+        /// then gone from the server fails to download with the error, as with no cancel before.</summary>
+        internal static void OpeningAFileGoneFromTheServerFails(DeviceSession device, string home, int row)
+        {
+            File.WriteAllText(Path.Combine(home, "gone.txt"), "gone");
+            device.Do("item domainList 0", "] gone.txt");
+            File.Delete(Path.Combine(home, "gone.txt"));
+            device.Do("item entriesListView " + row, "The file transfer failed.");
         }
 
         [Fact]

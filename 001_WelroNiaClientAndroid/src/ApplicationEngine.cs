@@ -54,8 +54,8 @@ namespace WelroNia.Client.Android
 		private readonly IFileSystem _FileSystem;
 		/// <summary>
 		/// Set by OnCancelTransfer before the server aborts a transfer. The catch blocks read it to
-		/// tell a user cancel from a real failure. Only the download path resets it to false; the
-		/// photo upload path never does.
+		/// tell a user cancel from a real failure. Each transfer path resets it to false once its
+		/// transfer has ended.
 		/// </summary>
 		private bool TransferCanceled;
 		private UiManager _UiManager;
@@ -182,8 +182,7 @@ namespace WelroNia.Client.Android
 		}
 
 		/// <summary>
-		/// Runs after every RegisterDomain listener. The message is shown every time a
-		/// RegisterDomain signal is handled, not only when registration failed.
+		/// Runs only when registering a domain failed, after the RegisterDomain listener threw.
 		/// </summary>
 		[SignalListener(ExecutionStage.OnFail)]
 		static void DomainRegistrationErrorListener(RegisterDomain signal)
@@ -333,6 +332,7 @@ namespace WelroNia.Client.Android
 				{
 					if (TransferCanceled)
 					{
+						TransferCanceled = false;
 						return false;
 					}
 					var uploadInterrupted = new UploadInterrupted(exception);
@@ -878,11 +878,12 @@ namespace WelroNia.Client.Android
 
 		/// <summary>
 		/// Runs after all listeners have finished, so the stream the caller handed over is disposed
-		/// even when the upload threw.
+		/// and a cancel's flag is reset even when the upload threw.
 		/// </summary>
 		[SignalListener(ExecutionStage.Finalizer)]
 		void UploadFileFinalizer(UploadFile signal)
 		{
+			TransferCanceled = false;
 			if (signal.FileStream != null)
 			{
 				signal.FileStream.Dispose();

@@ -158,16 +158,26 @@ namespace WelroNia.Client.Android
 
         private void CancelClick(object sender, EventArgs eventArgs)
         {
-            // Depends on a progress signal having arrived; the domain comes from the last one
-            // received.
-            Engine.OnCancelTransfer(new CancelTransfer(ShowPhotoUploadingProgressSignal.Domain));
+            // Only a progress signal names a domain with a transfer to cancel; before the first one
+            // nothing is being sent.
+            if (ShowPhotoUploadingProgressSignal != null)
+            {
+                Engine.OnCancelTransfer(new CancelTransfer(ShowPhotoUploadingProgressSignal.Domain));
+            }
 
             KillApp();
         }
 
+        /// <summary>
+        /// Clears the state GoBack clears, then leaves through the base Back: GoBack would send Back
+        /// to the current screen, this one, again.
+        /// </summary>
         public override void OnBackPressed()
         {
-            GoBack();
+            ShowPhotoUploadingProgressSignal = null;
+            _isSyncAllowed = true;
+
+            base.OnBackPressed();
         }
 
         private static void GoBack()

@@ -97,9 +97,7 @@ namespace WelroNia.Client.Android.Services
                 using (var stream = BaseActivity.FileSystem.OpenFile(LastSyncTimeFileName, FileMode.OpenOrCreate))
                 {
                     var serializer = new XmlSerializer(typeof(DateTime));
-                    // The file receives DateTime.Now while the preference receives the date
-                    // argument, so the two can differ.
-                    serializer.Serialize(stream, DateTime.Now);
+                    serializer.Serialize(stream, date);
                 }
             }
             catch (Exception)
