@@ -53,6 +53,17 @@ namespace WelroNia.Tests
             return device;
         }
 
+        /// <summary>A first launch whose upload run is sending large.jpg to the slow server.</summary>
+        static DeviceSession SendingALargePhoto(string user, int size)
+        {
+            var device = DeviceSession.FirstLaunch();
+            device.AddServer(user, StubServers.Slow);
+            Camera(device, "large.jpg", size);
+            ChooseAllServers(device);
+            device.Send("notify").WaitFor("tvw_photo_uploading_photo_name TextView \"large.jpg\"");
+            return device;
+        }
+
         [Fact]
         public void LocalStorageIsBrowsedOpenedRenamedAndDeleted()
         {
@@ -171,12 +182,8 @@ namespace WelroNia.Tests
         public void APhotoTakenDuringAnUploadIsNotifiedNext()
         {
             var (user, _) = StubServers.NewUser();
-            using (var device = DeviceSession.FirstLaunch())
+            using (var device = SendingALargePhoto(user, 1 << 20))
             {
-                device.AddServer(user, StubServers.Slow);
-                Camera(device, "large.jpg", 1 << 20);
-                ChooseAllServers(device);
-                device.Send("notify").WaitFor("tvw_photo_uploading_photo_name TextView \"large.jpg\"");
                 Camera(device, "later.jpg");
                 device.WaitFor("Upload complete");
                 device.Do("dialog OK", "DomainListActivity");
@@ -207,19 +214,15 @@ namespace WelroNia.Tests
         public void CancelStopsAPhotoUpload()
         {
             var (user, _) = StubServers.NewUser();
-            using (var device = DeviceSession.FirstLaunch())
+            using (var device = SendingALargePhoto(user, 2 << 20))
             {
-                device.AddServer(user, StubServers.Slow);
-                Camera(device, "large.jpg", 2 << 20);
-                ChooseAllServers(device);
-                device.Send("notify").WaitFor("tvw_photo_uploading_photo_name TextView \"large.jpg\"");
                 var rolls = CameraRolls(StubServers.Slow, user);
                 DeviceSession.Eventually(() => Directory.Exists(rolls) && Directory.GetFiles(rolls).Length == 1, "the server receives the photo");
                 device.Do("click btn_photo_uploading_cancel", "(app in background)");
                 DeviceSession.Eventually(() => Directory.GetFiles(rolls).Length == 0, "the server drops the photo");
-                // The run ends after the cancel: its dialog waits over the server list.
+                // The run ends after the cancel: its dialog waits over the server list, which OK shows anew.
                 device.Do("back", "Upload complete");
-                device.Send("dialog OK");
+                device.Send("dialog OK").Settled();
                 RemoteFilesTests.OpeningAFileGoneFromTheServerFails(device, StubServers.HomeOf(StubServers.Slow, user), 1);
             }
         }
