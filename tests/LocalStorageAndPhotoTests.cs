@@ -41,14 +41,22 @@ namespace WelroNia.Tests
             device.WaitFor("DomainListActivity");
         }
 
-        /// <summary>A first launch whose first upload run, on a cellular network, meets the
-        /// Wi-Fi warning before any photo is sent.</summary>
-        static DeviceSession WifiWarning(string user)
+        /// <summary>A first launch whose upload run, on a cellular network, meets the Wi-Fi
+        /// warning before any photo is sent; if asked, after a first run has completed.</summary>
+        static DeviceSession WifiWarning(string user, bool afterACompleteRun = false)
         {
             var device = DeviceSession.FirstLaunch();
             device.AddServer(user);
             Camera(device, "p1.jpg");
             ChooseAllServers(device);
+            if (afterACompleteRun)
+            {
+                device.Do("notify", "Upload complete");
+                device.Do("dialog OK", "DomainListActivity");
+                Camera(device, "p2.jpg");
+                StopService(device);
+                ChooseAllServers(device);
+            }
             device.Send("network cell").Do("notify", "tvw_photo_uploading_warning TextView \"Wi-Fi is not available");
             return device;
         }
@@ -161,20 +169,45 @@ namespace WelroNia.Tests
             using (var device = WifiWarning(user))
             {
                 device.Do("back", "DomainListActivity");
-                device.Send("network wifi");
-                StopService(device);
-                ChooseAllServers(device);
-                Assert.DoesNotContain("Wi-Fi is not available", device.Do("notify", "Upload complete"));
+                TheNextRunOnWifiShowsNoWarning(device);
             }
         }
 
+        static void TheNextRunOnWifiShowsNoWarning(DeviceSession device)
+        {
+            device.Send("network wifi");
+            StopService(device);
+            ChooseAllServers(device);
+            Assert.DoesNotContain("Wi-Fi is not available", device.Do("notify", "Upload complete"));
+        }
+
+        /// <summary>Cancel on the Wi-Fi warning leaves to the background; back shows the server list.</summary>
+        static void CancelTheWarning(DeviceSession device)
+        {
+            device.Do("click btn_photo_uploading_cancel", "(app in background)");
+            device.Do("back", "DomainListActivity");
+        }
+
         [Fact]
-        public void CancelLeavesTheWifiWarningWithNothingSent()
+        public void CancelLeavesTheWifiWarningWithNothingSentAndTheNextRunUploads()
         {
             var (user, _) = StubServers.NewUser();
             using (var device = WifiWarning(user))
             {
-                device.Do("click btn_photo_uploading_cancel", "(app in background)");
+                CancelTheWarning(device);
+                TheNextRunOnWifiShowsNoWarning(device);
+            }
+        }
+
+        [Fact]
+        public void CancelOnAWifiWarningAfterACompleteRunLeavesAFailedDownloadReported()
+        {
+            var (user, home) = StubServers.NewUser();
+            using (var device = WifiWarning(user, afterACompleteRun: true))
+            {
+                CancelTheWarning(device);
+                device.Send("network wifi");
+                RemoteFilesTests.OpeningAFileGoneFromTheServerFails(device, home, 1);
             }
         }
 
@@ -220,9 +253,11 @@ namespace WelroNia.Tests
                 DeviceSession.Eventually(() => Directory.Exists(rolls) && Directory.GetFiles(rolls).Length == 1, "the server receives the photo");
                 device.Do("click btn_photo_uploading_cancel", "(app in background)");
                 DeviceSession.Eventually(() => Directory.GetFiles(rolls).Length == 0, "the server drops the photo");
-                // The run ends after the cancel: its dialog waits over the server list, which OK shows anew.
-                device.Do("back", "Upload complete");
-                device.Send("dialog OK").Settled();
+                // The cancelled run ends with no dialog, and its photo is offered again.
+                device.Do("back", "DomainListActivity");
+                Assert.DoesNotContain("Upload complete", device.Settled());
+                StopService(device);
+                ChooseAllServers(device);
                 RemoteFilesTests.OpeningAFileGoneFromTheServerFails(device, StubServers.HomeOf(StubServers.Slow, user), 1);
             }
         }

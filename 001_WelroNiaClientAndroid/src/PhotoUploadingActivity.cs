@@ -38,6 +38,9 @@ namespace WelroNia.Client.Android
                 // Stores the time captured in OnCreate, so the next check dates from when this
                 // upload began.
                 PhotoUploadAgentService.SetLastCheckdate(ActivityContext, ActivityContext.Application, lastCheckDate);
+                // Acted on once: a later Cancel finds no finished run's domain to cancel.
+                ShowPhotoUploadingProgressSignal = null;
+                _isSyncAllowed = true;
                 string resLimitReached = ActivityContext.Resources.GetString(Resource.String.LimitReached);
                 ShowMessage(ActivityContext, ActivityContext.Resources.GetString(Resource.String.Uploaded), resLimitReached, () => Engine.SignalDispatcher.SendSignal<ShowDomains>());
             }
@@ -83,8 +86,8 @@ namespace WelroNia.Client.Android
         [SignalListener(ExecutionStage.BeforeSignal)]
         private static void WifiUnavailableListener(WifiUnavailable signal)
         {
-            // Stays false until GoBack resets it, so the warning persists across later progress
-            // signals.
+            // Stays false until the screen is left or a run's completion is acted on, so the
+            // warning persists across later progress signals.
             _isSyncAllowed = false;
 
             UpdateCurrentActivityView();
@@ -159,10 +162,14 @@ namespace WelroNia.Client.Android
         private void CancelClick(object sender, EventArgs eventArgs)
         {
             // Only a progress signal names a domain with a transfer to cancel; before the first one
-            // nothing is being sent.
-            if (ShowPhotoUploadingProgressSignal != null)
+            // nothing is being sent. The state is cleared first, as Back clears it, so the cancelled
+            // run's completion is not acted on.
+            var progress = ShowPhotoUploadingProgressSignal;
+            ShowPhotoUploadingProgressSignal = null;
+            _isSyncAllowed = true;
+            if (progress != null)
             {
-                Engine.OnCancelTransfer(new CancelTransfer(ShowPhotoUploadingProgressSignal.Domain));
+                Engine.OnCancelTransfer(new CancelTransfer(progress.Domain));
             }
 
             KillApp();
