@@ -30,6 +30,10 @@ namespace Android.App
 
     public class Application : Context
     {
+        public static Context Context
+        {
+            get { return Device.Application; }
+        }
     }
 
     public class Activity : Context

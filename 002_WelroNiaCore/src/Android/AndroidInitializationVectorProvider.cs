@@ -1,13 +1,16 @@
+using Android.App;
+using Android.Provider;
+
 namespace WelroNia.Core.Android
 {
     internal class AndroidInitializationVectorProvider : IInitializationVectorProvider
     {
         /// <summary>
-        /// Every call returns the same fixed text, whatever the device.
+        /// Returns the device's Secure.ANDROID_ID, so the value differs from device to device.
         /// </summary>
         public string GetInitializationVector()
         {
-            return "android_device_id";
+            return Settings.Secure.GetString(Application.Context.ContentResolver, Settings.Secure.AndroidId);
         }
     }
 }

@@ -111,7 +111,9 @@ namespace WelroNia.Core.Security
 						return data;
 					}
 				}
-				catch (Exception)
+				// A wrong key fails the padding check or, rarely, yields text that is not the
+				// expected XML; any other failure, such as a locked file, is not a wrong PIN.
+				catch (Exception e) when (e is CryptographicException || e is InvalidOperationException)
 				{
 					attemptsCount++;
 				}

@@ -31,6 +31,10 @@ namespace WelroNia.Core.Security
 				_SignalDispatcher.SendSignal(signal, null, false);
 				signal.WaitEvent.WaitOne();
 				_Pin = signal.Pin;
+				// Released once answered; the PIN screen then finds no WaitEvent to set.
+				var waitEvent = signal.WaitEvent;
+				signal.WaitEvent = null;
+				waitEvent.Dispose();
 			}
 			_TimeStamp = DateTime.Now;
 			return _Pin;

@@ -13,7 +13,7 @@ namespace WelroNia.Core.Validation
         /// <summary>
         /// Patter for email validation.
         /// </summary>
-        private static readonly Regex EmailRegex = new Regex(@"^[A-Za-z0-9._%+-]+@[A-Za-z0-9.-]+\.[A-Za-z]{2,4}$", RegexOptions.Compiled);
+        private static readonly Regex EmailRegex = new Regex(@"^[A-Za-z0-9._%+-]+@[A-Za-z0-9.-]+\.[A-Za-z]{2,}$", RegexOptions.Compiled);
 
         #endregion
 
