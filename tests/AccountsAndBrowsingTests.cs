@@ -25,8 +25,9 @@ namespace WelroNia.Tests
                 var form = device.Do("menu Edit", "DomainEditActivity");
                 Assert.Contains("txtUserName EditText \"" + user + "\"", form);
                 Assert.Contains("txtPassword EditText \"pw\"", form);
-                device.Send("type txtTitle Office");
-                var list = device.Do("click btnAdd", "[0] Office");
+                // A scheme typed with the server is dropped; the host is kept.
+                device.Send("type txtTitle Office").Send("type txtDomain HTTP://" + StubServers.Fast);
+                var list = device.Do("click btnAdd", "[0] Office " + StubServers.Fast);
                 Assert.DoesNotContain("[1]", list.Substring(list.LastIndexOf("[0] Office")));
 
                 device.Send("hold domainList 0").Do("menu Remove", "Remove the server " + StubServers.Fast + "?");
@@ -56,6 +57,12 @@ namespace WelroNia.Tests
                 File.WriteAllText(Path.Combine(home, "new.txt"), "n");
                 device.Do("menu Refresh", "[1] new.txt");
                 device.Do("menu Connections", "DomainListActivity");
+
+                // A folder gone from the server: the error shows over the server list.
+                device.Do("item domainList 0", "[1] new.txt");
+                Directory.Delete(Path.Combine(home, "docs"), true);
+                Assert.Contains("DomainListActivity", device.Do("item entriesListView 0", "The folder could not be loaded."));
+                device.Do("dialog OK", StubServers.Fast + "\n====");
 
                 device.Send("network off").Do("item domainList 0", "Open the local storage instead?");
                 device.Do("dialog OK", "LocalFolderContentActivity");

@@ -110,13 +110,14 @@ namespace WelroNia.Tests
                 device.Do("back", "DomainListActivity");
 
                 device.AddServer(user);
-                device.Do("menu Photo upload", "cbDomainUploadEnable CheckBox \"\" [ ]");
+                var shown = device.Do("menu Photo upload", "cbDomainUploadEnable CheckBox \"\" [ ]");
+                Assert.Contains("CbUseWifiOnlyToUploadPictures CheckBox \"Upload over Wi-Fi only\" [x]", shown);
                 device.Send("check cbDomainUploadEnable").Send("check CbUseWifiOnlyToUploadPictures");
                 device.Do("click SaveButton", "[service] started PhotoUploadAgentService");
                 device.WaitFor("DomainListActivity");
-                var shown = device.Do("menu Photo upload", "SettingsActivity");
+                shown = device.Do("menu Photo upload", "SettingsActivity");
                 Assert.Contains("cbDomainUploadEnable CheckBox \"\" [x]", shown);
-                Assert.Contains("CbUseWifiOnlyToUploadPictures CheckBox \"Upload over cellular data\" [x]", shown);
+                Assert.Contains("CbUseWifiOnlyToUploadPictures CheckBox \"Upload over Wi-Fi only\" [ ]", shown);
 
                 device.Send("check cbDomainUploadEnable").Do("click SaveButton", "[service] stopped PhotoUploadAgentService");
             }
@@ -159,6 +160,34 @@ namespace WelroNia.Tests
                 device.Send("network cell").Do("notify", "tvw_photo_uploading_warning TextView \"Wi-Fi is not available");
                 Assert.DoesNotContain("p4.jpg", device.Settled());
                 Assert.False(File.Exists(Path.Combine(CameraRolls(StubServers.Fast, user), "p4.jpg")));
+            }
+        }
+
+        [Fact]
+        public void WithoutWifiOnlyPhotosUploadOverCellAndAnOfflineRunLeavesTheAppRunning()
+        {
+            var (user, _) = StubServers.NewUser();
+            using (var device = DeviceSession.FirstLaunch())
+            {
+                device.AddServer(user);
+                Camera(device, "p1.jpg");
+                device.Do("menu Photo upload", "SaveButton");
+                device.Send("check cbDomainUploadEnable").Send("check CbUseWifiOnlyToUploadPictures");
+                device.Do("click SaveButton", "[notification] New photos");
+                device.Send("network cell");
+                Assert.DoesNotContain("Wi-Fi is not available", device.Do("notify", "Upload complete"));
+                Assert.True(File.Exists(Path.Combine(CameraRolls(StubServers.Fast, user), "p1.jpg")));
+
+                device.Do("dialog OK", "DomainListActivity");
+                Camera(device, "p2.jpg");
+                device.Send("network wifi");
+                StopService(device);
+                device.Do("menu Photo upload", "SaveButton");
+                device.Send("check cbDomainUploadEnable").Do("click SaveButton", "[notification] New photos");
+                device.Send("network off").Do("notify", "PhotoUploadingActivity");
+                Assert.DoesNotContain("Unhandled exception", device.Settled());
+                device.Do("back", "DomainListActivity");
+                Assert.False(File.Exists(Path.Combine(CameraRolls(StubServers.Fast, user), "p2.jpg")));
             }
         }
 

@@ -66,7 +66,9 @@ namespace WelroNia.Tests
                 device.Do("menu Add video", "camera: waiting for pick");
                 device.Do("pick " + file, "FileUploadActivity");
                 DeviceSession.Eventually(() => Directory.GetFiles(home, "VID_*.txt").Length == 1, "the video is uploaded");
-                DeviceSession.Eventually(() => Directory.GetFiles(Path.Combine(device.Dir, "DCIM", "Camera")).Length == 0, "the camera's video is removed");
+                // The upload reads and removes the app's copy; the recording itself stays.
+                DeviceSession.Eventually(() => Directory.GetFiles(Path.Combine(device.Dir, "Movies")).Length == 0, "the video's copy is removed");
+                Assert.Single(Directory.GetFiles(Path.Combine(device.Dir, "DCIM", "Camera")));
                 Assert.Equal(3, Directory.GetFiles(home).Length);
             }
         }

@@ -223,7 +223,7 @@ namespace WelroNia.Client.Android
 
 		private static string NormalizeUrl(string url)
 		{
-			if (!url.StartsWith("https://"))
+			if (!url.Contains("://"))
 				url = string.Format("https://{0}", url);
 
 			var uri = new Uri(url);
@@ -268,17 +268,28 @@ namespace WelroNia.Client.Android
 					var signal = new ShowPhotoUploadingProgress();
 					foreach (var domain in photosToUpload.Keys)
 					{
-						var server = GetServer(domain);
-						// Uploads go into the root "Camera Rolls" folder, which is created when
-						// missing. If creating it fails, the whole upload run ends, not just this
-						// domain.
-						var hasCameraRollFolder = server.GetFolderContent("/").Any(
-							d => string.Equals(d.Name, "Camera Rolls"));
-						if (!hasCameraRollFolder
-						    && !server.CreateFolder("/", "Camera Rolls"))
+						CloudServer server;
+						try
 						{
-							SignalDispatcher.SendSignal(new UploadInterrupted(new DirectoryNotFoundException()));
-							break;
+							server = GetServer(domain);
+							// Uploads go into the root "Camera Rolls" folder, which is created when
+							// missing. If creating it fails, the whole upload run ends, not just this
+							// domain.
+							var hasCameraRollFolder = server.GetFolderContent("/").Any(
+								d => string.Equals(d.Name, "Camera Rolls"));
+							if (!hasCameraRollFolder
+							    && !server.CreateFolder("/", "Camera Rolls"))
+							{
+								SignalDispatcher.SendSignal(new UploadInterrupted(new DirectoryNotFoundException()));
+								break;
+							}
+						}
+						catch (Exception exception)
+						{
+							// As in Upload, no network or an unreachable server ends this domain as
+							// UploadInterrupted instead of escaping this thread.
+							SignalDispatcher.SendSignal(new UploadInterrupted(exception));
+							continue;
 						}
 						var notUploadedPhotos = GetNotUploadedPhotos(allPhotos, photosToUpload[domain]);
 						foreach (var photo in notUploadedPhotos)

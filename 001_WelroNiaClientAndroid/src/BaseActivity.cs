@@ -82,7 +82,11 @@ namespace WelroNia.Client.Android
         {
             base.OnStop();
 
-            StopProgressDialog();
+            // Only this screen's own dialog: a screen it opened may already show its own.
+            if (_progressDialog != null && _progressDialog.Context == this)
+            {
+                StopProgressDialog();
+            }
         }
 
         /// <summary>
@@ -121,15 +125,15 @@ namespace WelroNia.Client.Android
         {
             try
             {
-                // Returning before base.OnCreate leaves this activity half-built; it is only meant
-                // to hand off to the splash screen.
+                base.OnCreate(bundle);
+
+                // The base call comes first, as the platform requires; this activity then only
+                // hands off to the splash screen.
                 if (IsNeedRunFromSplash)
                 {
                     RunSplashActivity();
                     return;
                 }
-
-                base.OnCreate(bundle);
 
                 SetTitle(Resource.String.ApplicationTitle);
                 // Set before InitApp so the engine and static helpers see this activity as the
@@ -217,6 +221,8 @@ namespace WelroNia.Client.Android
 
         protected override void OnRestart()
         {
+            base.OnRestart();
+
             if (IsNeedRunFromSplash)
             {
                 RunSplashActivity();
@@ -231,8 +237,6 @@ namespace WelroNia.Client.Android
                 Engine.Run();
             }
             ApplicationEngine.ActivityContext = this;
-
-            base.OnRestart();
         }
 
         protected override void OnStart()

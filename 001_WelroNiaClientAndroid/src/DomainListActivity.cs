@@ -69,9 +69,9 @@ namespace WelroNia.Client.Android
         {
             ApplicationEngine.EndLongOperation();
 
-            // The cast assumes the current activity context is this list screen when a folder
-            // request fails.
-            var activity = (DomainListActivity)ActivityContext;
+            // A folder request may fail on another screen, such as a subfolder's or the PIN
+            // screen's when the single domain opens by itself, so the current screen is used.
+            var activity = ActivityContext;
 
             var isRootFolder = signal.RelativePath == "/";
             
@@ -81,7 +81,7 @@ namespace WelroNia.Client.Android
 
                 // On OK the local photo folder is requested; on Cancel nothing happens and the
                 // user stays on the list.
-                activity.CreateOkCancelDialog(Resource.String.ConfirmationTitle, withLocalPhotosMessage, signal.Domain, ShowLocalStorage);
+                CreateOkCancelDialog(Resource.String.ConfirmationTitle, withLocalPhotosMessage, signal.Domain, ShowLocalStorage);
 
                 return;
             }
@@ -250,9 +250,9 @@ namespace WelroNia.Client.Android
             return true;
         }
 
-        protected void CreateOkCancelDialog(int titleresid, string message, DomainEntry domainEntry, Action<DomainEntry> onOkClick)
+        protected static void CreateOkCancelDialog(int titleresid, string message, DomainEntry domainEntry, Action<DomainEntry> onOkClick)
         {
-            var builder = new AlertDialog.Builder(this);
+            var builder = new AlertDialog.Builder(ActivityContext);
             builder.SetTitle(titleresid);
             builder.SetMessage(message);
             builder.SetPositiveButton(Resource.String.OkButtonTitle, (sender, args) =>

@@ -30,7 +30,11 @@ namespace WelroNia.Client.Android
         [SignalListener(ExecutionStage.OnSuccess)]
         private static void FileProgressListener(DownloadProgress signal)
         {
-            progressBarDownloading.Progress = signal.Progress;
+            // The bar is missing until OnCreate assigns it, and once OnStart has disposed it.
+            if (progressBarDownloading != null)
+            {
+                progressBarDownloading.Progress = signal.Progress;
+            }
         }
 
         [SignalListener(ExecutionStage.OnFail)]
@@ -75,6 +79,7 @@ namespace WelroNia.Client.Android
             if (progressBarDownloading != null && progressBarDownloading.Progress >= 99)
             {
                 progressBarDownloading.Dispose();
+                progressBarDownloading = null;
                 GoBack();
             }
         }

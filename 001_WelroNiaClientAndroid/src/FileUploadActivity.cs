@@ -36,6 +36,7 @@ namespace WelroNia.Client.Android
       if (_progressBarUploading != null && _progressBarUploading.Progress >= 98)
       {
         _progressBarUploading.Dispose();
+        _progressBarUploading = null;
         GoBack();
       }
     }
@@ -146,7 +147,7 @@ namespace WelroNia.Client.Android
         }
 
         // Update progress in small steps
-        if (signal.Progress - _progressBarUploading.Progress > 1)
+        if (_progressBarUploading != null && signal.Progress - _progressBarUploading.Progress > 1)
         {
           _progressBarUploading.Progress = signal.Progress;
         }

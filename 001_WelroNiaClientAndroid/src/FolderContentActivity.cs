@@ -501,8 +501,9 @@ namespace WelroNia.Client.Android
 		}
 
 		/// <summary>
-		/// Copies the video into the app video folder but returns the original path, so the upload
-		/// reads the original. File.Copy throws if the target name already exists.
+		/// Copies the video into the app video folder and returns the copy's path, so the upload
+		/// reads and then removes the copy and the recording stays. File.Copy throws if the target
+		/// name already exists.
 		/// </summary>
 		private string GetLocalVideoPathFromUri(global::Android.Net.Uri contentUri)
 		{
@@ -514,7 +515,7 @@ namespace WelroNia.Client.Android
 
 			System.IO.File.Copy(path, modifiedPath);
 
-			return path;
+			return modifiedPath;
 		}
 
 		private void AddFileClick()

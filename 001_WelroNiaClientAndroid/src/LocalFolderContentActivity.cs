@@ -90,9 +90,12 @@ namespace WelroNia.Client.Android
         }
       }
 
-      // Navigation to the remote folder screen happens for every change, even when the cached
-      // listing was not updated.
-      ActivityContext.StartActivity(typeof(FolderContentActivity));
+      // This screen, when current, shows the patched listing; the remote folder screen refreshes
+      // itself.
+      if (ActivityContext is LocalFolderContentActivity activity)
+      {
+        activity.BindParameters();
+      }
     }
 
     protected override void OnCreate(Bundle bundle)

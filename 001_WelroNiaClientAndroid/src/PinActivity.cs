@@ -60,8 +60,9 @@ namespace WelroNia.Client.Android
         {
             _PinForced = true;
 
-            // Closes the current screen once the forced PIN has been handled.
-            ActivityContext.OnBackPressed();
+            // Closes the current screen, the PIN screen, once the forced PIN has been handled; its
+            // Back would only send the task to the background.
+            ActivityContext.Finish();
 }
 
         private void ConfirmPin()

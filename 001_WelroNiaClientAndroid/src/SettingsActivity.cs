@@ -61,9 +61,9 @@ namespace WelroNia.Client.Android
                 }
 
                 cbUseWifiOnlyForSync = FindViewById<CheckBox>(Resource.Id.CbUseWifiOnlyToUploadPictures);
-                // The checkbox shows the UseCell value directly, and Save writes its state back to
-                // UseCell, so the round trip keeps the value unchanged.
-                cbUseWifiOnlyForSync.Checked = SelectDomainsSignal.UseCell;
+                // The Wi-Fi only checkbox shows the opposite of UseCell, and Save writes the
+                // opposite of its state back to UseCell.
+                cbUseWifiOnlyForSync.Checked = !SelectDomainsSignal.UseCell;
 
                 var btnSave = FindViewById<Button>(Resource.Id.SaveButton);
                 var tvEmpty = FindViewById<TextView>(Resource.Id.TvwEmpty);
@@ -108,7 +108,7 @@ namespace WelroNia.Client.Android
                 SelectDomainsSignal.SelectedDomains.Clear();
                 if (SelectDomainsViewModel != null)
                 {
-                    SelectDomainsViewModel.IsCellSyncAllowed = cbUseWifiOnlyForSync.Checked;
+                    SelectDomainsViewModel.IsCellSyncAllowed = !cbUseWifiOnlyForSync.Checked;
                     foreach (var domainMark in SelectDomainsViewModel.Domains)
                     {
                         if (domainMark.IsSelected)

@@ -42,8 +42,9 @@ namespace WelroNia.Client.Android.Services
             base.OnStart(intent, startId);
             // 30 minutes gives 1,800,000 ms, well inside int range.
             _checkPeriod = (int)TimeSpan.FromMinutes(ServiceCheckPeriodInMinutes).TotalMilliseconds;
-            // Due time 0 runs the first check immediately; each OnStart creates a new timer
-            // without disposing the previous one.
+            // Due time 0 runs the first check immediately; each OnStart replaces the previous
+            // timer, so one timer runs.
+            _timer?.Dispose();
             _timer = new Timer(ProcessNewPhotos, null, 0, _checkPeriod);
         }
 
