@@ -21,12 +21,15 @@ namespace WelroNia.Tests
 
         class Ping : BaseSignal { public bool Fail; }
 
-        static class StaticListeners
+        class StaticListeners
         {
             public static readonly List<string> Log = new List<string>();
 
             [SignalListener]
             static void OnPing(Ping signal) { Log.Add("static"); }
+
+            [SignalListener(ExecutionStage.OnSignal)]
+            void OnPingInstance(Ping signal) { Log.Add("instance"); }
         }
 
         static (SignalDispatcher, CountingUi, List<string>, ManualResetEvent) Create()
@@ -74,6 +77,21 @@ namespace WelroNia.Tests
         }
 
         [Fact]
+        public void AThrowingOnFailListenerEndsOnlyItsOwnDispatch()
+        {
+            var (dispatcher, _, _, done) = Create();
+            dispatcher.RegisterListener<Ping>(null, s => throw new InvalidOperationException("boom"), ExecutionStage.OnSignal);
+            dispatcher.RegisterListener<Ping>(null, s => throw new InvalidOperationException("again"), ExecutionStage.OnFail);
+
+            dispatcher.SendSignal(new Ping());
+            Assert.True(done.WaitOne(5000));
+            // The process, and the dispatcher, go on.
+            done.Reset();
+            dispatcher.SendSignal(new Ping());
+            Assert.True(done.WaitOne(5000));
+        }
+
+        [Fact]
         public void StaticListenersAreFoundThroughTheirTypeAndRunAtOnSuccess()
         {
             var (dispatcher, _, log, done) = Create();
@@ -84,6 +102,7 @@ namespace WelroNia.Tests
             dispatcher.SendSignal(new Ping());
 
             Assert.True(done.WaitOne(5000));
+            // Through the Type, the instance listener has no instance and is not registered.
             Assert.Equal(new[] { "static" }, StaticListeners.Log);
         }
 

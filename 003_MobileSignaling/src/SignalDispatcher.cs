@@ -31,10 +31,10 @@ namespace Mobile.Signaling
         {
             foreach (var obj in listenerObjects)
             {
-                // A Type instance is reflected on itself, yet still passed as the invocation
-                // target, which static methods ignore.
+                // A Type instance is reflected on itself for its static methods alone, which ignore
+                // the Type passed as the invocation target; instance methods need an instance.
                 var type = obj is Type ? obj as Type : obj.GetType();
-                var methods = type.GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static);
+                var methods = type.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static | (obj is Type ? BindingFlags.Default : BindingFlags.Instance));
 
                 foreach (var methodInfo in methods)
                 {
@@ -160,8 +160,18 @@ namespace Mobile.Signaling
             }
 
             // Returns at once; every stage runs on a pool thread, so the caller sees no
-            // exceptions.
-            ThreadPool.QueueUserWorkItem(state => ExecuteListeners(signal, overrideListenerHandler));
+            // exceptions. One thrown by an OnFail or Finalizer listener ends its stage there and
+            // goes no further, as one escaping a pool thread would end the process.
+            ThreadPool.QueueUserWorkItem(state =>
+            {
+                try
+                {
+                    ExecuteListeners(signal, overrideListenerHandler);
+                }
+                catch (Exception)
+                {
+                }
+            });
         }
 
         private void ExecuteListeners<TSignal>(TSignal signal, SignalListenerHandler overrideHandler) where TSignal : BaseSignal
@@ -186,7 +196,7 @@ namespace Mobile.Signaling
             {
                 signal.Exception = e;
                 // An exception from an OnFail listener is not caught here; Finalizer still runs,
-                // then it escapes on the pool thread.
+                // then SendSignal's work item drops it.
                 ExecuteListenersForExecutionTime(signal, ExecutionStage.OnFail);
             }
             finally
@@ -234,8 +244,8 @@ namespace Mobile.Signaling
                 if (ex != null)
                 {
                     // For reflection-invoked listeners this drops the TargetInvocationException
-                    // wrapper, so OnFail sees the listener's own exception.
-                    throw ex.InnerException ?? ex;
+                    // wrapper, so OnFail sees the listener's own exception; any other is thrown as is.
+                    throw ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
                 }
             }
             else

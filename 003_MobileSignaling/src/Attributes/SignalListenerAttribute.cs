@@ -6,6 +6,7 @@ namespace Mobile.Signaling.Attributes
     /// Marks a method as a listener; a method may carry several, each registering it once more for
     /// its stage.
     /// </summary>
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public class SignalListenerAttribute : Attribute
     {
         public bool IsSync { get; private set; }
