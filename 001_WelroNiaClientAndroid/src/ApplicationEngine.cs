@@ -203,18 +203,33 @@ namespace WelroNia.Client.Android
 			var isNetworkActive = CommonUtils.IsNetworkActive(ApplicationEngine.ActivityContext);
 			if (!isNetworkActive)
 			{
-				_Servers.Clear();
+				lock (_Servers)
+				{
+					_Servers.Clear();
+				}
 				throw new Exception(NoNetworkErrorTitle);
 			}
 
-			if (!_Servers.TryGetValue(domain.Id, out server))
+			// The photo upload thread and the listeners reach the cache at once, so each access
+			// holds its lock; the login itself does not.
+			bool isCached;
+			lock (_Servers)
+			{
+				isCached = _Servers.TryGetValue(domain.Id, out server);
+			}
+			if (!isCached)
 			{
 				server = new CloudServer(domain);
 				var domainInfo = SecureStorage.GetDomainInfo(domain);
-				// The server is cached only if Authenticate returns without throwing. Its boolean
-				// result is not checked here.
-				server.Authenticate(domainInfo.UserName, domainInfo.Password);
-				_Servers[domain.Id] = server;
+				// The server is cached only once Authenticate returns true, so a refused or
+				// unreachable login is tried again on the next call.
+				if (server.Authenticate(domainInfo.UserName, domainInfo.Password) == true)
+				{
+					lock (_Servers)
+					{
+						_Servers[domain.Id] = server;
+					}
+				}
 			}
 
 			SecureStorage.CheckPinTimeout();
@@ -301,6 +316,7 @@ namespace WelroNia.Client.Android
 							var wait = new ManualResetEvent(false);
 							SignalDispatcher.SendSignal(signal, x => wait.Set());
 							wait.WaitOne();
+							wait.Dispose();
 
 							var uploaded = Upload(photo, domain);
 							// The first failed or missing photo ends this domain. Remaining
@@ -572,7 +588,10 @@ namespace WelroNia.Client.Android
 			// IsAuthenticationError is set only for an explicit false.
 			if (isAuthenticated == true)
 			{
-				_Servers[id] = server;
+				lock (_Servers)
+				{
+					_Servers[id] = server;
+				}
 				var domainInfo = new DomainInfo
 				{
 					UserName = signal.UserName,

@@ -243,11 +243,13 @@ namespace WelroNia.Client.Android
 
         try
         {
-          global::Android.Database.ICursor cursor = context.ContentResolver.Query(uri, projection, null, null, null);
-          int column_index = cursor.GetColumnIndexOrThrow("_data");
-          if (cursor.MoveToFirst())
+          using (global::Android.Database.ICursor cursor = context.ContentResolver.Query(uri, projection, null, null, null))
           {
-            return cursor.GetString(column_index);
+            int column_index = cursor.GetColumnIndexOrThrow("_data");
+            if (cursor.MoveToFirst())
+            {
+              return cursor.GetString(column_index);
+            }
           }
         }
         catch (Exception)

@@ -97,10 +97,12 @@ namespace WelroNia.Client.Android
                     // The email picker returns a URI to an email data row, so the address is read
                     // from the third projected column.
                     string[] projection = { ContactsContract.Contacts.InterfaceConsts.Id, ContactsContract.Contacts.InterfaceConsts.DisplayName, ContactsContract.CommonDataKinds.Email.InterfaceConsts.Data};
-                    var c = ContentResolver.Query(contactData, projection, null, null, null);
-                    if (c.MoveToFirst())
+                    using (var c = ContentResolver.Query(contactData, projection, null, null, null))
                     {
-                        editTargetMail.Text = c.GetString(c.GetColumnIndex(projection[2]));
+                        if (c.MoveToFirst())
+                        {
+                            editTargetMail.Text = c.GetString(c.GetColumnIndex(projection[2]));
+                        }
                     }
                 }
                 // Fallback path: the contact picker returns a contact URI whose last segment is

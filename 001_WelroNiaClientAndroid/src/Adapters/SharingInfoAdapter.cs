@@ -52,9 +52,9 @@ namespace WelroNia.Client.Android.Adapters
             }
 
             var textViewName = view.FindViewById<TextView>(Resource.Id.SI_Name);
-            // The angle brackets are HTML-escaped so that Html.FromHtml shows them as text; field
-            // values are inserted unescaped.
-            var nameFormat = String.Format("<b>{0}</b> &lt;{1}&gt; ({2})", item.FullName, item.Mail, item.UserName);
+            // The angle brackets and the server's field values are HTML-escaped so that
+            // Html.FromHtml shows them as text.
+            var nameFormat = String.Format("<b>{0}</b> &lt;{1}&gt; ({2})", System.Net.WebUtility.HtmlEncode(item.FullName), System.Net.WebUtility.HtmlEncode(item.Mail), System.Net.WebUtility.HtmlEncode(item.UserName));
             var nameFormatted = Html.FromHtml(nameFormat);
             textViewName.TextFormatted = nameFormatted;
 
