@@ -192,6 +192,23 @@ namespace WelroNia.Tests
         }
 
         [Fact]
+        public void AnEarlierFileUploadsScreenStaysClosedDuringAPhotoRun()
+        {
+            var (user, _) = StubServers.NewUser();
+            var file = Path.Combine(Path.GetTempPath(), "file-" + user + ".txt");
+            File.WriteAllText(file, "a file");
+            using (var device = DeviceSession.SignedIn(user))
+            {
+                device.Do("menu Add file", "chooser: waiting for pick");
+                device.Do("pick " + file, "[0] file-" + user + ".txt");
+                device.Do("menu Connections", "DomainListActivity");
+                Camera(device, "p1.jpg");
+                ChooseAllServers(device);
+                Assert.DoesNotContain("FileUploadActivity", device.Do("notify", "Upload complete"));
+            }
+        }
+
+        [Fact]
         public void BackLeavesTheWifiWarningAndTheNextRunUploads()
         {
             var (user, _) = StubServers.NewUser();

@@ -120,13 +120,15 @@ namespace WelroNia.Client.Android
     }
 
     /// <summary>
-    /// Closes the source stream and reloads the target folder after a successful upload.
+    /// Closes the source stream and reloads the target folder after a successful upload. The
+    /// upload has ended, so the progress of a later photo upload does not reopen this screen.
     /// </summary>
     [SignalListener(ExecutionStage.OnSuccess)]
     private static void OnUploadSuccess(Core.Signals.UploadFile signal)
     {
       if (_UploadFileSignal != null)
       {
+        _UploadFileSignal = null;
         ClearUploadStream(signal);
         Core.Signals.RequestFolderContent _folderContentSignal = new Core.Signals.RequestFolderContent(signal.Domain, signal.RelativePath);
         Engine.SignalDispatcher.SendSignal(_folderContentSignal, null);
@@ -155,13 +157,15 @@ namespace WelroNia.Client.Android
     }
 
     /// <summary>
-    /// On failure the stream is closed and the folder reloaded just as on success.
+    /// On failure the stream is closed, the upload ended and the folder reloaded just as on
+    /// success.
     /// </summary>
     [SignalListener(ExecutionStage.OnFail)]
     private static void UploadFileFailedListener(Core.Signals.UploadFile signal)
     {
       if (_UploadFileSignal != null)
       {
+        _UploadFileSignal = null;
         ClearUploadStream(signal);
 
         Core.Signals.RequestFolderContent _folderContentSignal = new Core.Signals.RequestFolderContent(signal.Domain, signal.RelativePath);
