@@ -187,7 +187,7 @@ namespace WelroNia.Client.Android
 		[SignalListener(ExecutionStage.OnFail)]
 		static void DomainRegistrationErrorListener(RegisterDomain signal)
 		{
-			var message = (ActivityContext).Resources.GetString(Resource.String.DomainRegistrationError);
+			var message = ActivityContext.Resources.GetString(Resource.String.DomainRegistrationError);
 			BaseActivity.ShowMessage(ActivityContext, message);
 		}
 

@@ -275,7 +275,7 @@ namespace WelroNia.Client.Android
 
         protected void ShowSimpleTextInputDialog(int titleResId, string editedValue, Action<string> onOkAction, Func<string, Context, string> onValidate = null)
         {
-            var dialog = new FullScreenDialog(this, Resource.Layout.EditBoxDialog, 2131165206, editedValue, onOkAction, onValidate);
+            var dialog = new FullScreenDialog(this, Resource.Layout.EditBoxDialog, Resource.Style.CustomDialogTheme, editedValue, onOkAction, onValidate);
             dialog.SetTitle(titleResId);
             dialog.Show();
         }

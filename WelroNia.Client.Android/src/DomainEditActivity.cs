@@ -41,7 +41,7 @@ namespace WelroNia.Client.Android
     private static void OnSuccessEditDomain(EditDomainDetails signal)
     {
       EditDomainSignal = signal;
-      ((Context)ActivityContext).StartActivity(typeof(DomainEditActivity));
+      ActivityContext.StartActivity(typeof(DomainEditActivity));
     }
 
     protected override void OnCreate(Bundle bundle)

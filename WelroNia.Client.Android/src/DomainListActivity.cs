@@ -73,7 +73,7 @@ namespace WelroNia.Client.Android
             // screen's when the single domain opens by itself, so the current screen is used.
             var activity = ActivityContext;
 
-            var isRootFolder = signal.RelativePath == "/";
+            var isRootFolder = signal.RelativePath == RootPath;
             
             if (isRootFolder)
             {

@@ -116,7 +116,7 @@ namespace WelroNia.Client.Android
     private static void BeforeUploadFile(Core.Signals.UploadFile signal)
     {
       _UploadFileSignal = signal;
-      ((Context)ActivityContext).StartActivity(typeof(FileUploadActivity));
+      ActivityContext.StartActivity(typeof(FileUploadActivity));
     }
 
     /// <summary>
@@ -145,7 +145,7 @@ namespace WelroNia.Client.Android
       {
         if (!(ActivityContext is FileUploadActivity))
         {
-          ((Context)ActivityContext).StartActivity(typeof(FileUploadActivity));
+          ActivityContext.StartActivity(typeof(FileUploadActivity));
         }
 
         // Update progress in small steps

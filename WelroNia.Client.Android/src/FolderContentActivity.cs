@@ -45,10 +45,6 @@ namespace WelroNia.Client.Android
 
 		private static string _tempCameraUploadPath;
 
-		/// <summary>
-		/// Every use casts this to ShowLocalFolderContent, so any other subtype throws
-		/// InvalidCastException.
-		/// </summary>
 		private static ShowFolderContent ShowFolderContentSignal { get; set; }
 
 		[SignalListener(ExecutionStage.OnSuccess)]
@@ -84,9 +80,9 @@ namespace WelroNia.Client.Android
 			{
 				var entryAwareInitiatorSignal = signal.ChangeInitiatorSignal as WelroNia.Core.Signals.EntryAware.EntryAwareSignal;
 
-				if (entryAwareInitiatorSignal != null && string.Equals(((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath, entryAwareInitiatorSignal.RelativePath))
+				if (entryAwareInitiatorSignal != null && string.Equals(ShowFolderContentSignal.RelativePath, entryAwareInitiatorSignal.RelativePath))
 				{
-					var entries = ((ShowLocalFolderContent)ShowFolderContentSignal).Entries;
+					var entries = ShowFolderContentSignal.Entries;
 					// Entries are matched by name alone, so the first entry with that name is the
 					// one changed.
 					var entryFromSignal = entries.FirstOrDefault(e => string.Equals(e.Name, entryAwareInitiatorSignal.FileName));
@@ -95,7 +91,7 @@ namespace WelroNia.Client.Android
 					{
 						if (entryAwareInitiatorSignal is RemoveEntry)
 						{
-							((ShowLocalFolderContent)ShowFolderContentSignal).Entries.Remove(entryFromSignal);
+							ShowFolderContentSignal.Entries.Remove(entryFromSignal);
 						}
 
 						if (entryAwareInitiatorSignal is RenameEntry)
@@ -131,7 +127,7 @@ namespace WelroNia.Client.Android
 					// The current path is passed on purpose: GoBack with a non-null argument
 					// requests that folder itself, which reloads the listing that is still
 					// showing.
-					GoBack(new DirectoryInfo(((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath));
+					GoBack(new DirectoryInfo(ShowFolderContentSignal.RelativePath));
 				}
 				else
 				{
@@ -153,7 +149,7 @@ namespace WelroNia.Client.Android
 			{
 				// DirectoryInfo resolves against the local file system, so FullName is an absolute
 				// local form of the remote path, e.g. "/a/b" gives the parent "/a".
-				parent = new DirectoryInfo(((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath).Parent;
+				parent = new DirectoryInfo(ShowFolderContentSignal.RelativePath).Parent;
 			}
 
 			if (parent != null)
@@ -177,10 +173,10 @@ namespace WelroNia.Client.Android
 			folderName.Text = ShowFolderContentSignal.Domain.Title;
 
 			TextView currentPath = this.FindViewById<TextView>(Resource.Id.currentPath);
-			currentPath.Text = ((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath;
+			currentPath.Text = ShowFolderContentSignal.RelativePath;
 
 			ListView entriesListView = this.FindViewById<ListView>(Resource.Id.entriesListView);
-			entriesListView.Adapter = new FolderContentAdapter(this, ((ShowLocalFolderContent)ShowFolderContentSignal).Entries);
+			entriesListView.Adapter = new FolderContentAdapter(this, ShowFolderContentSignal.Entries);
 			entriesListView.ItemClick += OnEntryClick;
 
 			RegisterForContextMenu(entriesListView);
@@ -222,7 +218,7 @@ namespace WelroNia.Client.Android
 		/// </summary>
 		private bool IsSharedFolder()
 		{
-			var shortPath = ((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+			var shortPath = ShowFolderContentSignal.RelativePath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 			return shortPath.Length <= 2 && shortPath.Length > 0 && (shortPath[0] == _IgnoreSharing);
 		}
 
@@ -242,11 +238,11 @@ namespace WelroNia.Client.Android
 		{
 			FileSystemEntry entry;
 
-			if (((ShowLocalFolderContent)ShowFolderContentSignal).Entries != null)
+			if (ShowFolderContentSignal.Entries != null)
 			{
 				// The position from the click indexes Entries directly, so the adapter must list
 				// entries in the same order.
-				entry = ((ShowLocalFolderContent)ShowFolderContentSignal).Entries[eventArgs.Position];
+				entry = ShowFolderContentSignal.Entries[eventArgs.Position];
 				DisplayContent(entry);
 			}
 
@@ -262,7 +258,7 @@ namespace WelroNia.Client.Android
 			{
 				// The path is normalised to exactly one trailing slash, e.g. "/a/" or "/a" becomes
 				// "/a/". Folder requests end with "/", file requests do not.
-				var path = string.Format("{0}/", ((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath.TrimEnd(new char[] { '/' }));
+				var path = string.Format("{0}/", ShowFolderContentSignal.RelativePath.TrimEnd(new char[] { '/' }));
 
 				if (entry.IsFolder)
 				{
@@ -291,9 +287,8 @@ namespace WelroNia.Client.Android
 				// context menu empty.
 				_IgnoreClick = true;
 
-				var entry = ((ShowLocalFolderContent)ShowFolderContentSignal).Entries[info.Position];
-				var folder = (ShowLocalFolderContent)ShowFolderContentSignal;
-				var shortPath = folder.RelativePath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+				var entry = ShowFolderContentSignal.Entries[info.Position];
+				var shortPath = ShowFolderContentSignal.RelativePath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 
 				// No menu is shown for folders inside the shared tree down to three segments deep,
 				// or for the shared folder itself at the root.
@@ -337,7 +332,7 @@ namespace WelroNia.Client.Android
 		public override bool OnContextItemSelected(IMenuItem item)
 		{
 			AdapterView.AdapterContextMenuInfo info = (AdapterView.AdapterContextMenuInfo)item.MenuInfo;
-			var entry = ((ShowLocalFolderContent)ShowFolderContentSignal).Entries[info.Position];
+			var entry = ShowFolderContentSignal.Entries[info.Position];
 
 			switch (item.ItemId)
 			{
@@ -374,7 +369,7 @@ namespace WelroNia.Client.Android
 
 		private void FolderNameEntered(string folderName)
 		{
-			var request = new CreateFolder(ShowFolderContentSignal.Domain, ((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath, folderName);
+			var request = new CreateFolder(ShowFolderContentSignal.Domain, ShowFolderContentSignal.RelativePath, folderName);
 			Engine.SignalDispatcher.SendSignal(request);
 		}
 
@@ -450,7 +445,7 @@ namespace WelroNia.Client.Android
 				if (canSendSignal)
 				{
 					var fileStream = System.IO.File.OpenRead(path);
-					var request = new UploadFile(ShowFolderContentSignal.Domain, ((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath, fileName, fileStream);
+					var request = new UploadFile(ShowFolderContentSignal.Domain, ShowFolderContentSignal.RelativePath, fileName, fileStream);
 
 					if ((requestCode == TakePhotoCode || requestCode == TakeVideoCode) && 
 						!string.IsNullOrEmpty(path))
@@ -486,7 +481,7 @@ namespace WelroNia.Client.Android
 
 						if (fs != null)
 						{
-							var request = new UploadFile(ShowFolderContentSignal.Domain, ((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath, fileInfoXandTempFilePath, fs);
+							var request = new UploadFile(ShowFolderContentSignal.Domain, ShowFolderContentSignal.RelativePath, fileInfoXandTempFilePath, fs);
 
 							Engine.SignalDispatcher.SendSignal(request, (UploadFile s) => 
 							{ 
@@ -635,13 +630,13 @@ namespace WelroNia.Client.Android
 
 		private void RefreshClick()
 		{
-			var request = new RequestFolderContent(ShowFolderContentSignal.Domain, ((ShowLocalFolderContent)ShowFolderContentSignal).RelativePath);
+			var request = new RequestFolderContent(ShowFolderContentSignal.Domain, ShowFolderContentSignal.RelativePath);
 			Engine.SignalDispatcher.SendSignal(request);
 		}
 
 		private void ShareClick(ShowFolderContent folder, FileSystemEntry entry)
 		{
-			var request = new ShareEntry(folder.Domain, ((ShowLocalFolderContent)folder).RelativePath, entry.Name)
+			var request = new ShareEntry(folder.Domain, folder.RelativePath, entry.Name)
 			{
 				Sharing = entry.Sharing
 			};
@@ -653,7 +648,7 @@ namespace WelroNia.Client.Android
 		{
 			ShowSimpleTextInputDialog(Resource.String.AppName, entry.Name, s =>
 			{
-				var request = new RenameEntry(folder.Domain, ((ShowLocalFolderContent)folder).RelativePath, entry.Name, s);
+				var request = new RenameEntry(folder.Domain, folder.RelativePath, entry.Name, s);
 				Engine.SignalDispatcher.SendSignal(request);
 			}, FileSystem.FileNameValidation);
 		}
@@ -666,13 +661,13 @@ namespace WelroNia.Client.Android
 
 		private void RemoveConfirmClick(ShowFolderContent folder, FileSystemEntry entry)
 		{
-			var request = new RemoveEntry(folder.Domain, ((ShowLocalFolderContent)folder).RelativePath, entry.Name);
+			var request = new RemoveEntry(folder.Domain, folder.RelativePath, entry.Name);
 			Engine.SignalDispatcher.SendSignal(request);
 		}
 
 		private void SendClick(ShowFolderContent folder, FileSystemEntry entry)
 		{
-			var request = new SendEntry(folder.Domain, ((ShowLocalFolderContent)folder).RelativePath, entry.Name)
+			var request = new SendEntry(folder.Domain, folder.RelativePath, entry.Name)
 			{
 				IsFolder = entry.IsFolder
 			};
@@ -687,7 +682,7 @@ namespace WelroNia.Client.Android
 		private void DownloadClick(ShowFolderContent folder, FileSystemEntry entry)
 		{
 			// Path.Combine adds a '/' only when RelativePath does not already end with one.
-			var relativePath = System.IO.Path.Combine(((ShowLocalFolderContent)folder).RelativePath, entry.Name);
+			var relativePath = System.IO.Path.Combine(folder.RelativePath, entry.Name);
 
 			var request = new RequestFileContent(folder.Domain, relativePath)
 			{
@@ -702,7 +697,7 @@ namespace WelroNia.Client.Android
 			var viewModel = new VersionsViewModel()
 			{
 				Domain = folder.Domain,
-				Folder = ((ShowLocalFolderContent)folder).RelativePath,
+				Folder = folder.RelativePath,
 				Entry = entry
 			};
 
@@ -719,7 +714,7 @@ namespace WelroNia.Client.Android
 
 			builder.SetTitle(titleresid);
 			builder.SetMessage(message);
-			builder.SetPositiveButton(Resource.String.action_Ok, (EventHandler<DialogClickEventArgs>)
+			builder.SetPositiveButton(Resource.String.action_Ok,
 				delegate(object sender, DialogClickEventArgs args) { OnOkClick(folder, entry); });
 			builder.SetNegativeButton(Resource.String.action_cancel, OnCancelAlertDialog);
 

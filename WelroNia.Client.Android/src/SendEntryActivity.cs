@@ -87,9 +87,8 @@ namespace WelroNia.Client.Android
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            // -1 is the value of Result.Ok; a cancelled picker leaves data null, so nothing below
-            // may run for other results.
-            if ((int)resultCode == -1)
+            // A cancelled picker leaves data null, so nothing below may run for other results.
+            if (resultCode == Result.Ok)
             {
                 var contactData = data.Data;
                 if (requestCode == PickEmailCode)
