@@ -19,7 +19,7 @@ namespace Mobile.Signaling
 
         private readonly object _syncRoot = new object();
 
-        private readonly ExecutionStage[] _successSignals =
+        private readonly ExecutionStage[] _successStages =
             new[] {ExecutionStage.BeforeSignal, ExecutionStage.OnSignal, ExecutionStage.OnSuccess};
 
         public SignalDispatcher(IUIManager uiManager)
@@ -180,7 +180,7 @@ namespace Mobile.Signaling
             {
                 // The first throwing stage stops the rest, including the override action, and
                 // jumps to OnFail.
-                foreach (var stage in _successSignals)
+                foreach (var stage in _successStages)
                 {
                     ExecuteListenersForExecutionTime(signal, stage);
                 }

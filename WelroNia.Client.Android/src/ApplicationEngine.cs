@@ -268,20 +268,20 @@ namespace WelroNia.Client.Android
 				{
 					// True only when there is a connection and it is Wi-Fi. Uploads stop only if
 					// that is false and cellular sync is off.
-					var isNetworkActive = CommonUtils.IsNetworkActive(ActivityContext) && CommonUtils.IsWifiAvailable(ActivityContext);
-					if (!isNetworkActive && !SecureStorage.GetSyncSettings().IsCellSyncAllowed)
+					var isWifiActive = CommonUtils.IsNetworkActive(ActivityContext) && CommonUtils.IsWifiAvailable(ActivityContext);
+					if (!isWifiActive && !SecureStorage.GetSyncSettings().IsCellSyncAllowed)
 					{
 						SignalDispatcher.SendSignal(new WifiUnavailable());
 						return;
 					}
-					var photosToUpload = SecureStorage.ReadPhotoUploadingInfo();
+					var uploadedPhotosByDomain = SecureStorage.ReadPhotoUploadingInfo();
 					var allPhotos = _FileSystem.GetPhotos();
 
 					System.Console.WriteLine(ActivityContext.ApplicationContext.GetType());
 					// One signal instance is reused for every photo. Its Domain and Photo are
 					// overwritten before each send.
 					var signal = new ShowPhotoUploadingProgress();
-					foreach (var domain in photosToUpload.Keys)
+					foreach (var domain in uploadedPhotosByDomain.Keys)
 					{
 						CloudServer server;
 						try
@@ -306,7 +306,7 @@ namespace WelroNia.Client.Android
 							SignalDispatcher.SendSignal(new UploadInterrupted(exception));
 							continue;
 						}
-						var notUploadedPhotos = GetNotUploadedPhotos(allPhotos, photosToUpload[domain]);
+						var notUploadedPhotos = GetNotUploadedPhotos(allPhotos, uploadedPhotosByDomain[domain]);
 						foreach (var photo in notUploadedPhotos)
 						{
 							signal.Domain = domain;
@@ -395,8 +395,8 @@ namespace WelroNia.Client.Android
 					selectedDomains = SecureStorage.ReadPhotoUploadingDomains();
 				}
 				// Null sync settings are treated as cellular sync not allowed.
-				var cellSyncAllowed = SecureStorage.GetSyncSettings();
-				var useCell = cellSyncAllowed != null && cellSyncAllowed.IsCellSyncAllowed;
+				var syncSettings = SecureStorage.GetSyncSettings();
+				var useCell = syncSettings != null && syncSettings.IsCellSyncAllowed;
 				var signal = new SelectDomains(allDomains, selectedDomains, useCell);
 				SignalDispatcher.SendSignal(signal);
 			});
@@ -582,7 +582,7 @@ namespace WelroNia.Client.Android
 			};
 
 			var server = new CloudServer(cloudDomain);
-			var isAuthenticated = server.Authenticate(signal.UserName, signal.Passwrod);
+			var isAuthenticated = server.Authenticate(signal.UserName, signal.Password);
 
 			// Authenticate may return null as well as true or false. Null is still an error, but
 			// IsAuthenticationError is set only for an explicit false.
@@ -595,7 +595,7 @@ namespace WelroNia.Client.Android
 				var domainInfo = new DomainInfo
 				{
 					UserName = signal.UserName,
-					Password = signal.Passwrod
+					Password = signal.Password
 				};
 
 				SecureStorage.SetDomainInfo(cloudDomain, domainInfo);
@@ -895,8 +895,8 @@ namespace WelroNia.Client.Android
 		void UploadProgressHandler(int progress)
 		{
 			SecureStorage.CheckPinTimeout();
-			var downloadProgress = new UploadProgress(progress);
-			SignalDispatcher.SendSignal(downloadProgress);
+			var uploadProgress = new UploadProgress(progress);
+			SignalDispatcher.SendSignal(uploadProgress);
 		}
 
 		[SignalListener(ExecutionStage.OnSignal)]

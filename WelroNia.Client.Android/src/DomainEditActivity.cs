@@ -143,7 +143,7 @@ namespace WelroNia.Client.Android
         Title = inputedDomain.Title,
         Url = inputedDomain.Domain,
         UserName = inputedDomain.UserName,
-        Passwrod = inputedDomain.Password
+        Password = inputedDomain.Password
       };
 
       Engine.SignalDispatcher.SendSignal(registerDomainSignal, null);

@@ -149,8 +149,8 @@ namespace WelroNia.Client.Android
             // only once before leaving.
             if (RequestFileContentSignal != null && RequestFileContentSignal.Domain != null)
             {
-                var canCancel = new CancelTransfer(RequestFileContentSignal.Domain);
-                Engine.SignalDispatcher.SendSignal(canCancel);
+                var cancelTransfer = new CancelTransfer(RequestFileContentSignal.Domain);
+                Engine.SignalDispatcher.SendSignal(cancelTransfer);
 
                 var buttonOk = FindViewById<Button>(Resource.Id.downloadButtonOk);
                 buttonOk.Enabled = false;

@@ -471,17 +471,17 @@ namespace WelroNia.Client.Android
 				{
 					if (requestCode == SelectFileCode)
 					{
-						var fileInfoXandTempFilePath = String.Empty;
+						var contentFileName = String.Empty;
 
 						// A GUID gives a unique temp file name, so two concurrent uploads do not
 						// collide. The temp file is deleted when the upload completes.
 						string tempFilePath = System.Guid.NewGuid().ToString();
 
-						var fs = ContentUriHelper.GetInputStream(this, data.Data, tempFilePath, ref fileInfoXandTempFilePath);
+						var fs = ContentUriHelper.GetInputStream(this, data.Data, tempFilePath, ref contentFileName);
 
 						if (fs != null)
 						{
-							var request = new UploadFile(ShowFolderContentSignal.Domain, ShowFolderContentSignal.RelativePath, fileInfoXandTempFilePath, fs);
+							var request = new UploadFile(ShowFolderContentSignal.Domain, ShowFolderContentSignal.RelativePath, contentFileName, fs);
 
 							Engine.SignalDispatcher.SendSignal(request, (UploadFile s) => 
 							{ 

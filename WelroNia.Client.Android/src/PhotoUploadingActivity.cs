@@ -119,10 +119,10 @@ namespace WelroNia.Client.Android
                 tvwPhoneFolderValue.Text = ShowPhotoUploadingProgressSignal.Domain.Domain;
             }
 
-            TextView tvwWarnig = FindViewById<TextView>(Resource.Id.tvw_photo_uploading_warning);
+            TextView tvwWarning = FindViewById<TextView>(Resource.Id.tvw_photo_uploading_warning);
             // The warning and the upload details are mutually exclusive: without Wi-Fi only the
             // warning shows.
-            tvwWarnig.Visibility = _isSyncAllowed ? ViewStates.Gone : ViewStates.Visible;
+            tvwWarning.Visibility = _isSyncAllowed ? ViewStates.Gone : ViewStates.Visible;
 
             TextView tvwPhoneFolder = FindViewById<TextView>(Resource.Id.tvw_photo_uploading_phone_folder);
             TextView tvwUploading = FindViewById<TextView>(Resource.Id.tvw_photo_uploading);
@@ -145,8 +145,8 @@ namespace WelroNia.Client.Android
             var btnCancel = FindViewById<Button>(Resource.Id.btn_photo_uploading_cancel);
             btnCancel.Click += CancelClick;
 
-            TextView tvwWarnig = FindViewById<TextView>(Resource.Id.tvw_photo_uploading_warning);
-            tvwWarnig.Visibility = _isSyncAllowed ? ViewStates.Gone : ViewStates.Visible;
+            TextView tvwWarning = FindViewById<TextView>(Resource.Id.tvw_photo_uploading_warning);
+            tvwWarning.Visibility = _isSyncAllowed ? ViewStates.Gone : ViewStates.Visible;
 
             // The bar is kept static so the static progress listener can update it without an
             // activity instance.

@@ -29,7 +29,7 @@ namespace WelroNia.Core.Signals
 			set;
 		}
 
-		public string Passwrod
+		public string Password
 		{
 			get;
 			set;
