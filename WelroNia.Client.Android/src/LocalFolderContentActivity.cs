@@ -306,7 +306,7 @@ namespace WelroNia.Client.Android
 
     private void OnCancelAlertDialog(object sender, DialogClickEventArgs dialogClickEventArgs)
     {
-      var w = sender.GetType();
+      sender.GetType();
     }
   }
 }

@@ -188,12 +188,9 @@ namespace WelroNia.Client.Android
 
             HideError();
             _sendEntrySignal.Mail = editTargetMail.Text;
-            var sendPeriod = SendEntryPeriod.Empty;
             // SelectedItemPosition indexes _periodsForSpinner directly, which holds only while the
             // adapter shows that same list unfiltered.
-            var selectedItem = _periodsForSpinner[spinnerPeriods.SelectedItemPosition];
-            sendPeriod = selectedItem.Key;
-            _sendEntrySignal.Period = sendPeriod;
+            _sendEntrySignal.Period = _periodsForSpinner[spinnerPeriods.SelectedItemPosition].Key;
             var editSendMessage = FindViewById<EditText>(Resource.Id.TxtSendMessage);
             _sendEntrySignal.Message = editSendMessage.Text;
             var cbNotify = FindViewById<CheckBox>(Resource.Id.CbSendNotification);

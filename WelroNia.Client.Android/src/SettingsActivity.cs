@@ -57,7 +57,6 @@ namespace WelroNia.Client.Android
                         };
                         SelectDomainsViewModel.Domains.Add(markedDomainEntry);
                     }
-                    SelectDomainsViewModel.Domains = SelectDomainsViewModel.Domains;
                 }
 
                 cbUseWifiOnlyForSync = FindViewById<CheckBox>(Resource.Id.CbUseWifiOnlyToUploadPictures);

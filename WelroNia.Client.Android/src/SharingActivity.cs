@@ -29,9 +29,7 @@ namespace WelroNia.Client.Android
         [SignalListener(Mobile.Signaling.ExecutionStage.BeforeSignal)]
         private static void BeforeShareEntry(ShareEntry signal)
         {
-            {
-                Navigate(BaseActivity.ActivityContext, signal);
-            }
+            Navigate(BaseActivity.ActivityContext, signal);
         }
 
         /// <summary>

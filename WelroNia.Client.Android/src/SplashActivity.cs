@@ -21,12 +21,12 @@ namespace WelroNia.Client.Android
             }
             // Startup runs off the UI thread, after a short pause of 100 ms, so the splash layout
             // can draw before InitApp and Engine.Run.
-            var thread = new Thread(new ThreadStart(() =>
+            var thread = new Thread(() =>
                 {
                     Thread.Sleep(SplashDuration);
                     InitApp();
                     Engine.Run();
-                }));
+                });
             thread.Start();
         }
     }

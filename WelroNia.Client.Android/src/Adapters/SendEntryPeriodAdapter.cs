@@ -88,20 +88,19 @@ namespace WelroNia.Client.Android.Adapters
                     ? global::Android.Resource.Layout.SimpleSpinnerDropDownItem
                     : global::Android.Resource.Layout.SimpleSpinnerItem, parent, false);
             }
-            var item = view;
-            var textView = item as TextView;
+            var textView = view as TextView;
             if (textView != null)
             {
                 textView.Text = pair.Value;                
             }
 
             // Each view is recorded once so it can be disposed together with the adapter.
-            if (!_views.Contains(item))
+            if (!_views.Contains(view))
             {
-                _views.Add(item);
+                _views.Add(view);
             }
 
-            return item;
+            return view;
         }
 
         void ClearViews()
