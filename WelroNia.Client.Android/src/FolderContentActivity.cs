@@ -29,7 +29,7 @@ namespace WelroNia.Client.Android
 	public class FolderContentActivity : BaseOptionsMenuActivity
 	{
 		private const int CameraVideoQuality = 1;
-		private static readonly string _IgnoreSharing = "shared";
+		private static readonly string _sharedFolderName = "shared";
 
 		private const int SelectFileCode = 0;
 		private const int TakePhotoCode = 1;
@@ -219,7 +219,7 @@ namespace WelroNia.Client.Android
 		private bool IsSharedFolder()
 		{
 			var shortPath = ShowFolderContentSignal.RelativePath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-			return shortPath.Length <= 2 && shortPath.Length > 0 && (shortPath[0] == _IgnoreSharing);
+			return shortPath.Length <= 2 && shortPath.Length > 0 && (shortPath[0] == _sharedFolderName);
 		}
 
 		protected void BindParameters()
@@ -294,12 +294,12 @@ namespace WelroNia.Client.Android
 				// or for the shared folder itself at the root.
 				if (entry.IsFolder && shortPath.Length <= 3)
 				{
-					if (shortPath.Length > 0 && shortPath[0] == _IgnoreSharing)
+					if (shortPath.Length > 0 && shortPath[0] == _sharedFolderName)
 					{
 						_IgnoreClick = false;
 						return;
 					}
-					else if (shortPath.Length == 0 && entry.Name == _IgnoreSharing)
+					else if (shortPath.Length == 0 && entry.Name == _sharedFolderName)
 					{
 						_IgnoreClick = false;
 						return;

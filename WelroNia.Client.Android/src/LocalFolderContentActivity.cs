@@ -30,7 +30,7 @@ namespace WelroNia.Client.Android
     /// instance.
     /// </summary>
     private static bool _waitBackToContentFolderSignal;
-    private static readonly string _IgnoreSharing = "shared";
+    private static readonly string _sharedFolderName = "shared";
     private static ShowLocalFolderContent ShowLocalFolderContentSignal { get; set; }
     private bool _IgnoreClick;
 
@@ -199,8 +199,8 @@ namespace WelroNia.Client.Android
         // rename or delete options; returning early leaves the menu empty.
         if (_entry.IsFolder && _parentFolders.Length <= 3)
         {
-          if ((_parentFolders.Length > 0 && _parentFolders[0] == _IgnoreSharing)
-            || (_parentFolders.Length == 0 && _entry.Name == _IgnoreSharing))
+          if ((_parentFolders.Length > 0 && _parentFolders[0] == _sharedFolderName)
+            || (_parentFolders.Length == 0 && _entry.Name == _sharedFolderName))
           {
             _IgnoreClick = false;
             return;
