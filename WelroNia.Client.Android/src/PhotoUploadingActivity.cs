@@ -39,8 +39,7 @@ namespace WelroNia.Client.Android
                 // upload began.
                 PhotoUploadAgentService.SetLastCheckdate(ActivityContext, ActivityContext.Application, lastCheckDate);
                 // Acted on once: a later Cancel finds no finished run's domain to cancel.
-                ShowPhotoUploadingProgressSignal = null;
-                _isSyncAllowed = true;
+                ClearRunState();
                 string resLimitReached = ActivityContext.Resources.GetString(Resource.String.LimitReached);
                 ShowMessage(ActivityContext, ActivityContext.Resources.GetString(Resource.String.Uploaded), resLimitReached, () => Engine.SignalDispatcher.SendSignal<ShowDomains>());
             }
@@ -165,8 +164,7 @@ namespace WelroNia.Client.Android
             // nothing is being sent. The state is cleared first, as Back clears it, so the cancelled
             // run's completion is not acted on.
             var progress = ShowPhotoUploadingProgressSignal;
-            ShowPhotoUploadingProgressSignal = null;
-            _isSyncAllowed = true;
+            ClearRunState();
             if (progress != null)
             {
                 Engine.OnCancelTransfer(new CancelTransfer(progress.Domain));
@@ -181,20 +179,26 @@ namespace WelroNia.Client.Android
         /// </summary>
         public override void OnBackPressed()
         {
-            ShowPhotoUploadingProgressSignal = null;
-            _isSyncAllowed = true;
+            ClearRunState();
 
             base.OnBackPressed();
         }
 
         private static void GoBack()
         {
-            // Clearing the signal makes the completion, progress and failure listeners ignore
-            // later signals until a new progress signal arrives.
-            ShowPhotoUploadingProgressSignal = null;
-            _isSyncAllowed = true;
+            ClearRunState();
 
             ActivityContext.OnBackPressed();
+        }
+
+        /// <summary>
+        /// Clearing the signal makes the completion, progress and failure listeners ignore later
+        /// signals until a new progress signal arrives; the Wi-Fi warning goes with the run.
+        /// </summary>
+        private static void ClearRunState()
+        {
+            ShowPhotoUploadingProgressSignal = null;
+            _isSyncAllowed = true;
         }
     }
 }
