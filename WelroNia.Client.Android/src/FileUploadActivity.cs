@@ -69,8 +69,8 @@ namespace WelroNia.Client.Android
         }
       }
 
-      // Cleared after navigating so the later success and failure listeners skip their refresh for
-      // a cancelled upload.
+      // Cleared after navigating so OnUploadEnded, at success or failure, skips its refresh for a
+      // cancelled upload.
       _UploadFileSignal = null;
     }
 
@@ -120,11 +120,12 @@ namespace WelroNia.Client.Android
     }
 
     /// <summary>
-    /// Closes the source stream and reloads the target folder after a successful upload. The
-    /// upload has ended, so the progress of a later photo upload does not reopen this screen.
+    /// Closes the source stream and reloads the target folder once the upload succeeded or failed.
+    /// The upload has ended, so the progress of a later photo upload does not reopen this screen.
     /// </summary>
     [SignalListener(ExecutionStage.OnSuccess)]
-    private static void OnUploadSuccess(Core.Signals.UploadFile signal)
+    [SignalListener(ExecutionStage.OnFail)]
+    private static void OnUploadEnded(Core.Signals.UploadFile signal)
     {
       if (_UploadFileSignal != null)
       {
@@ -153,23 +154,6 @@ namespace WelroNia.Client.Android
         {
           _progressBarUploading.Progress = signal.Progress;
         }
-      }
-    }
-
-    /// <summary>
-    /// On failure the stream is closed, the upload ended and the folder reloaded just as on
-    /// success.
-    /// </summary>
-    [SignalListener(ExecutionStage.OnFail)]
-    private static void UploadFileFailedListener(Core.Signals.UploadFile signal)
-    {
-      if (_UploadFileSignal != null)
-      {
-        _UploadFileSignal = null;
-        ClearUploadStream(signal);
-
-        Core.Signals.RequestFolderContent _folderContentSignal = new Core.Signals.RequestFolderContent(signal.Domain, signal.RelativePath);
-        Engine.SignalDispatcher.SendSignal(_folderContentSignal, null);
       }
     }
 
